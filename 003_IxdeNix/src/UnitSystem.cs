@@ -33,7 +33,7 @@ namespace IxdeNix
         /// </summary>
         public void getUnitParams(UnitDim unitDimension, ref string name, ref float factor, ref string formatString, ref int decimals)
         {
-            if (this.indicator == UnitSys.DefaultMetric)
+            if (this.indicator == UnitSys.InternationalMM)
             {
                 switch (unitDimension)
                 {
@@ -215,7 +215,7 @@ namespace IxdeNix
             {
                 return 10;
             }
-            else if (indicator == UnitSys.DefaultMetric || indicator == UnitSys.InternationalCM)
+            else if (indicator == UnitSys.InternationalMM || indicator == UnitSys.InternationalCM)
             {
                 return 1000;
             }

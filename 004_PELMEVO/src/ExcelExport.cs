@@ -1623,7 +1623,7 @@ namespace PELMEVO
                         series.Border.LineStyle = props.LineStyle;
                         series.MarkerBackgroundColor = ColorTranslator.ToOle(props.SeriesColor);
                         series.MarkerForegroundColor = ColorTranslator.ToOle(props.SeriesColor);
-                        series.MarkerStyle = props.MarkerStyle;
+                        series.MarkerStyle = (NetOffice.ExcelApi.Enums.XlMarkerStyle)props.MarkerStyle;
 
                         // Marker size is only applied to circle markers; other marker styles keep
                         // the size Excel gives them.
@@ -1907,7 +1907,7 @@ namespace PELMEVO
             try
             {
                 //Papersize festlegen
-                sheet.PageSetup.PaperSize = paperSize;
+                sheet.PageSetup.PaperSize = (NetOffice.ExcelApi.Enums.XlPaperSize)paperSize;
                 return 0;
             }
             catch (Exception ex)

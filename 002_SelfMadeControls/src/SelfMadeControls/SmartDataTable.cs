@@ -1084,7 +1084,7 @@ namespace SelfMadeControls
 			this.SetExcelContentAndFormatting2(MyExcelSheet);
 			this.SetExcelPageStyle(MyExcelSheet);
 
-				if(Destination == xlout.File)
+				if(Destination == xlout.Save)
 				{
 					// Upper-casing lets the Replace calls match the extension in any letter case,
 					// and the upper-cased path goes back through the ref parameter. .HDFX must be

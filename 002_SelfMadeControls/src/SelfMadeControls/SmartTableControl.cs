@@ -6,8 +6,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using GeneralHelpers;
-using TORTATO_Lib;
-using TORTATO_Lib.Events;
+using IxdeNix;
+using IxdeNix.Events;
 
 #endregion
 
