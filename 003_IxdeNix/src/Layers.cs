@@ -449,7 +449,7 @@ namespace IxdeNix
                 }
             }
 
-            if (biggestMeasurement != 0.0 && smallestMeasurement != 999.0 && Math.Abs(biggestMeasurement - smallestMeasurement) > 50.0)
+            if (biggestMeasurement != 0.0 && smallestMeasurement != 999999.0 && Math.Abs(biggestMeasurement - smallestMeasurement) > 50.0)
             {
                     differenceTooLarge = true;
             }

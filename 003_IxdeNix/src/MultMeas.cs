@@ -178,7 +178,7 @@ namespace IxdeNix
             }
 
             // check if there is a huge difference in the depth values
-            if (maxRawDepth != 0 && minRawDepth != 999 && Math.Abs(maxRawDepth - minRawDepth) > 50)
+            if (maxRawDepth != 0 && minRawDepth != 999999 && Math.Abs(maxRawDepth - minRawDepth) > 50)
             {
                 differenceTooLarge = true;
             }

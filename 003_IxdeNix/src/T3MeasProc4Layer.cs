@@ -694,19 +694,19 @@ namespace IxdeNix
 
 			if (currLanguage == 1)
 			{
-				thisLayer = TypeDef.layerShortDE[layer];
+				thisLayer = TypeDef.layerShortDE4Layer[layer];
 			}
 			else if (currLanguage == 0)
 			{
-				thisLayer = TypeDef.layerShortEN[layer];
+				thisLayer = TypeDef.layerShortEN4Layer[layer];
 			}
 			else if (currLanguage == 2)
 			{
-				thisLayer = TypeDef.layerShortLT[layer];
+				thisLayer = TypeDef.layerShortLT4Layer[layer];
 			}
 			else if (currLanguage == 3)
 			{
-				thisLayer = TypeDef.layerShortNL[layer];
+				thisLayer = TypeDef.layerShortNL4Layer[layer];
 			}
 			return thisLayer;
 		}
