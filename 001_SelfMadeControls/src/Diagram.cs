@@ -509,7 +509,7 @@ namespace SelfMadeControls
 			if (VisibleVertRange > 0)
 			{
 				ManualZoomY = DisplayRect.Height/VisibleVertRange;
-				Dst_TopOffset = (MinDisplVal-MinVal)*ManualZoomY;
+				Dst_TopOffset = -(MinDisplVal-MinVal)*ManualZoomY;
 			}
 		}
 		/// <summary>
@@ -592,7 +592,7 @@ namespace SelfMadeControls
 			// convert percent value to src value
 			float DstX=0, DstY=0;
 			float SrcY = (float)(0.01*Percent*(MaxVal-MinVal));
-			SrcCoordToDstCoord(SrcY, 0, ref DstY, ref DstX);
+			SrcCoordToDstCoord(0, SrcY, ref DstX, ref DstY);
 			Dst_TopOffset = DstY;
 		}
 		private void SetDstVertOffsFromDstPos(float InDstVertOffset)
@@ -1099,7 +1099,8 @@ namespace SelfMadeControls
 		{
 			try 
 			{
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+				if (System.Runtime.InteropServices.Marshal.IsComObject(obj))
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
 				obj=null;
 			}
 			catch (Exception ex) 

@@ -72,9 +72,9 @@ namespace PELMEVO
         {
             try
             {
-                // Excel worksheet indices start at 1. An index equal to or above Count leaves the
-                // current sheet as it is, and the method still returns 0.
-                if (idx < work.Worksheets.Count)
+                // Excel worksheet indices start at 1. An index above Count leaves the current
+                // sheet as it is, and the method still returns 0.
+                if (idx <= work.Worksheets.Count)
                 {
                     //Worksheet einstellen
                     sheet = (Worksheet)work.Worksheets[idx];
@@ -638,10 +638,10 @@ namespace PELMEVO
                             int m1 = 0;
                             for (int m = startCol; m <= endCol; m++)
                             {
-                                if ((l<teilVals.GetLength(0))&&(m<teilVals.GetLength(1)))
+                                if ((l<vals.GetLength(0))&&(m<vals.GetLength(1)))
                                 { 
                                     //Daten kopieren
-                                    teilVals[l1, m1] = vals[l1, m1];
+                                    teilVals[l1, m1] = vals[l, m];
                                     m1++;
                                 }
 
@@ -704,10 +704,10 @@ namespace PELMEVO
                             int m1 = 0;
                             for (int m = startCol; m <= endCol; m++)
                             {
-                                if ((l < teilVals.GetLength(0)) && (m < teilVals.GetLength(1)))
+                                if ((l < vals.GetLength(0)) && (m < vals.GetLength(1)))
                                 {
                                     //Daten kopieren
-                                    teilVals[l1, m1] = vals[l1, m1];
+                                    teilVals[l1, m1] = vals[l, m];
                                     m1++;
                                 }
 
@@ -770,10 +770,10 @@ namespace PELMEVO
                             int m1 = 0;
                             for (int m = startCol; m <= endCol; m++)
                             {
-                                if ((l < teilVals.GetLength(0)) && (m < teilVals.GetLength(1)))
+                                if ((l < vals.Count) && (m < vals[l].GetLength(0)))
                                 {
                                     //Daten kopieren
-                                    teilVals[l1, m1] = vals[l1][m1];
+                                    teilVals[l1, m1] = vals[l][m];
                                     m1++;
                                 }
 
@@ -837,10 +837,10 @@ namespace PELMEVO
                             int m1 = 0;
                             for (int m = startCol; m <= endCol; m++)
                             {
-                                if ((l < teilVals.GetLength(0)) && (m < teilVals.GetLength(1)))
+                                if ((l < vals.Count) && (m < vals[l].GetLength(0)))
                                 {
                                     //Daten kopieren
-                                    teilVals[l1, m1] = vals[l1][m1];
+                                    teilVals[l1, m1] = vals[l][m];
                                     m1++;
                                 }
 
@@ -1633,6 +1633,7 @@ namespace PELMEVO
                         }
                     }
                 }
+                return 0;
 
             }
             catch (Exception ex)
@@ -1658,7 +1659,7 @@ namespace PELMEVO
             {
                 // This reads Width in points, which is not the ColumnWidth unit used by
                 // setColWidth.
-                width = (float)sheet.Range(cell).Columns.Width;
+                width = (float)(double)sheet.Range(cell).Columns.Width;
                 return 0;
             }
             catch (Exception ex)
@@ -1681,7 +1682,7 @@ namespace PELMEVO
         {
             try
             {
-                height = (float)sheet.Range(cell).Rows.Height;
+                height = (float)(double)sheet.Range(cell).Rows.Height;
                 return 0;
             }
             catch (Exception ex)

@@ -53,15 +53,14 @@ namespace PELMEVO
 
         #region PUBLIC METHODS
         /// <summary>
-        /// The index is 1-based, but the strict less-than means the last worksheet is never
-        /// selected; an index out of range leaves the current sheet unchanged and still returns
-        /// None.
+        /// The index is 1-based; an index out of range leaves the current sheet unchanged and
+        /// still returns None.
         /// </summary>
         public uint setCurrentWorksheet(int idx)
         {
             try
             {
-                if (idx < work.Worksheets.Count)
+                if (idx <= work.Worksheets.Count)
                 {
                     sheet = (NetOffice.ExcelApi.Worksheet)work.Worksheets[idx];
                 }

@@ -420,7 +420,7 @@ namespace SelfMadeControls
 					CurPageWidth = GetRangeWidth(0, IdxCol - 1);
 					PageBreak MyPageBreak = new PageBreak(IdxCol - 1, CurPageWidth, NewPageShift, CurPageWidth);
 					VPageBreaks.Add(MyPageBreak);
-					CurPageWidth = 0;
+					CurPageWidth = CurColumnWidth;
 				}
 			}		
 
@@ -431,11 +431,11 @@ namespace SelfMadeControls
 			int ModifyPos = 0;
 			if(IdxCol > 0)
 			{
-				ModifyPos = GetRangeHeight(0, IdxCol - 1);
+				ModifyPos = GetRangeWidth(0, IdxCol - 1);
 			}
 			int IdxModBreak = FindLastVBreakBeforePoint(ModifyPos);
 
-			// Breaks after IdxModBreak are dropped and rebuilt from that break's column. If no
+			// Breaks after IdxModBreak are dropped and rebuilt from the column after it. If no
 			// break lies at or before the point, all are dropped and rebuilding starts at column
 			// 0.
 			int StartCol = 0;
@@ -444,7 +444,7 @@ namespace SelfMadeControls
 				PageBreak MyPageBreak = (PageBreak)VPageBreaks[IdxModBreak];
 				if(MyPageBreak != null)
 				{
-					StartCol = MyPageBreak.IdxCell;
+					StartCol = MyPageBreak.IdxCell + 1;
 				}
 			}
             // Remove Breaks that must be updated
@@ -1040,7 +1040,10 @@ namespace SelfMadeControls
 			// releasing the next object.
 			try
 			{
-				Marshal.ReleaseComObject(obj);
+				if(Marshal.IsComObject(obj))
+				{
+					Marshal.ReleaseComObject(obj);
+				}
 				obj = null;
 			}
 			catch (Exception ex)
