@@ -49,6 +49,15 @@ public class ExcelTests : IDisposable
         Assert.Equal(0u, xl.convertFormula("B4", "=R[-1]C*2", ref formula));
         Assert.Equal("=B3*2", formula);
         Assert.Equal(0u, xl.setExcelChart(0, 1, 6, 0, 5, 20, 2, 3, 0, 10, new System.Collections.ArrayList { new dgvDiagramSeriesProps() }));
+        // Excel's own dialogs are stand-ins: Save As saves under the name shown, printing prints nothing
+        string copy = Path.Combine(dir, "copy.xlsx");
+        Assert.Equal(0u, xl.showSaveAsDialog(copy));
+        Assert.True(File.Exists(copy));
+        Assert.Equal(0u, xl.showPrintDialog());
+        Assert.Equal(0u, xl.saveAs(path));
+        string fullName = "";
+        xl.getFullName(ref fullName);
+        Assert.Equal(path + ".xlsx", fullName);
         Assert.True(xl.close());
 
         using (XLWorkbook wb = new XLWorkbook(path + ".xlsx"))
