@@ -220,21 +220,16 @@ namespace ExcelStandIn
             return range != null ? range.Base.AsRange() : X.Range(Convert.ToString(cell));
         }
 
-        // the clipboard's picture goes to the destination's top-left cell, its text into the cells
+        // the clipboard's picture goes to the destination's top-left cell
         internal void PasteInto(RangeCore destination)
         {
             Image image = Clipboard.GetImage();
-            if (image != null)
-            {
-                MemoryStream png = new MemoryStream();
-                image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
-                png.Position = 0;
-                X.AddPicture(png).MoveTo(destination.Base.FirstCell());
-            }
-            else if (Clipboard.ContainsText())
-                destination.SetValue(Clipboard.GetText());
-            else
-                throw new InvalidOperationException("Paste method of Worksheet class failed: the clipboard holds nothing to paste");
+            if (image == null)
+                throw new InvalidOperationException("Paste method of Worksheet class failed: the clipboard holds no picture");
+            MemoryStream png = new MemoryStream();
+            image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            png.Position = 0;
+            X.AddPicture(png).MoveTo(destination.Base.FirstCell());
         }
 
         internal IXLPicture Picture(object index)
@@ -417,37 +412,31 @@ namespace ExcelStandIn
 
         public object Formula
         {
-            get { return "=" + Base.FirstCell().FormulaA1; }
             set { foreach (IXLCell cell in EachCell()) Xl.Put(cell, value); }
         }
 
         public object FormulaHidden
         {
-            get { return Base.Style.Protection.Hidden; }
             set { Base.Style.Protection.Hidden = Convert.ToBoolean(value); }
         }
 
         public object Locked
         {
-            get { return Base.Style.Protection.Locked; }
             set { Base.Style.Protection.Locked = Convert.ToBoolean(value); }
         }
 
         public object WrapText
         {
-            get { return Base.Style.Alignment.WrapText; }
             set { Base.Style.Alignment.WrapText = Convert.ToBoolean(value); }
         }
 
         public object HorizontalAlignment
         {
-            get { return Xl.Excel(Xl.HAligns, Base.Style.Alignment.Horizontal); }
             set { Base.Style.Alignment.Horizontal = Xl.Closed(Xl.HAligns, value); }
         }
 
         public object VerticalAlignment
         {
-            get { return Xl.Excel(Xl.VAligns, Base.Style.Alignment.Vertical); }
             set { Base.Style.Alignment.Vertical = Xl.Closed(Xl.VAligns, value); }
         }
 
@@ -464,7 +453,6 @@ namespace ExcelStandIn
         // xlPageBreakManual (-4135) puts a break above the range's first row, xlPageBreakNone (-4142) removes it
         public int PageBreak
         {
-            get { return Sheet.PageSetup.RowBreaks.Contains(R1 - 1) ? -4135 : -4142; }
             set
             {
                 Sheet.PageSetup.RowBreaks.Remove(R1 - 1);
@@ -495,7 +483,6 @@ namespace ExcelStandIn
 
         public object RowHeight
         {
-            get { return Sheet.Row(R1).Height; }
             set { for (int r = R1; r <= R2; r++) Sheet.Row(r).Height = Convert.ToDouble(value); }
         }
 
@@ -551,14 +538,13 @@ namespace ExcelStandIn
         public object Name { get { return Font.FontName; } set { Font.FontName = Convert.ToString(value); } }
         public object Size { get { return Font.FontSize; } set { Font.FontSize = Convert.ToDouble(value); } }
         public object Bold { get { return Font.Bold; } set { Font.Bold = Convert.ToBoolean(value); } }
-        public object Italic { get { return Font.Italic; } set { Font.Italic = Convert.ToBoolean(value); } }
+        public object Italic { set { Font.Italic = Convert.ToBoolean(value); } }
         public object Strikethrough { get { return Font.Strikethrough; } set { Font.Strikethrough = Convert.ToBoolean(value); } }
         public object Color { get { return Xl.Ole(Font.FontColor, System.Drawing.Color.Black); } set { Font.FontColor = Xl.Color(value); } }
 
         // xlUnderlineStyleNone -4142, Single 2, Double -4119, SingleAccounting 4, DoubleAccounting 5
         public object Underline
         {
-            get { return Xl.Excel(Xl.Underlines, Font.Underline); }
             set { Font.Underline = Xl.Closed(Xl.Underlines, value); }
         }
     }
@@ -581,13 +567,12 @@ namespace ExcelStandIn
     }
 
     /// <summary>
-    /// One border of a range (see RangeCore.Sides), or of a chart series, which only keeps what is set.
+    /// One border of a range (see RangeCore.Sides), or of a chart series, where it changes nothing.
     /// </summary>
     public class BorderCore
     {
         private readonly RangeCore range;
         private readonly int index;
-        private object color, weight, lineStyle;
 
         internal BorderCore(RangeCore range, int index)
         {
@@ -598,32 +583,17 @@ namespace ExcelStandIn
         // a colour or weight turns a missing line on, as in Excel
         public object Color
         {
-            get { return color; }
-            set
-            {
-                color = value;
-                Apply(null, Xl.Color(value));
-            }
+            set { Apply(null, Xl.Color(value)); }
         }
 
         public object Weight
         {
-            get { return weight; }
-            set
-            {
-                weight = value;
-                Apply(Xl.Closed(Xl.Weights, value), null);
-            }
+            set { Apply(Xl.Closed(Xl.Weights, value), null); }
         }
 
         public object LineStyle
         {
-            get { return lineStyle; }
-            set
-            {
-                lineStyle = value;
-                Apply(Xl.Closed(Xl.LineStyles, value), null);
-            }
+            set { Apply(Xl.Closed(Xl.LineStyles, value), null); }
         }
 
         private void Apply(XLBorderStyleValues? style, XLColor newColor)
@@ -666,13 +636,11 @@ namespace ExcelStandIn
 
         public double Width
         {
-            get { return picture.Width * 0.75; }
             set { picture.WithSize((int)Math.Round(value / 0.75), picture.Height); }
         }
 
         public double Height
         {
-            get { return picture.Height * 0.75; }
             set { picture.WithSize(picture.Width, (int)Math.Round(value / 0.75)); }
         }
     }
@@ -687,28 +655,25 @@ namespace ExcelStandIn
             X = sheet.PageSetup;
         }
 
-        public double LeftMargin { get { return X.Margins.Left * 72; } set { X.Margins.Left = value / 72; } }
-        public double RightMargin { get { return X.Margins.Right * 72; } set { X.Margins.Right = value / 72; } }
-        public double TopMargin { get { return X.Margins.Top * 72; } set { X.Margins.Top = value / 72; } }
-        public double BottomMargin { get { return X.Margins.Bottom * 72; } set { X.Margins.Bottom = value / 72; } }
+        public double LeftMargin { set { X.Margins.Left = value / 72; } }
+        public double RightMargin { set { X.Margins.Right = value / 72; } }
+        public double TopMargin { set { X.Margins.Top = value / 72; } }
+        public double BottomMargin { set { X.Margins.Bottom = value / 72; } }
 
         // a percentage, or false when FitToPagesWide/Tall decide the scale
         public object Zoom
         {
-            get { return X.PagesWide > 0 || X.PagesTall > 0 ? (object)false : X.Scale; }
             set { if (!(value is bool)) X.Scale = Convert.ToInt32(value); }
         }
 
         // false leaves that direction to as many pages as needed
         public object FitToPagesWide
         {
-            get { return X.PagesWide; }
             set { X.PagesWide = value is bool ? 0 : Convert.ToInt32(value); }
         }
 
         public object FitToPagesTall
         {
-            get { return X.PagesTall; }
             set { X.PagesTall = value is bool ? 0 : Convert.ToInt32(value); }
         }
     }
@@ -835,11 +800,6 @@ namespace ExcelStandIn
         internal static T Closed<T>(Dictionary<int, T> map, object excel)
         {
             return map[Convert.ToInt32(excel)];
-        }
-
-        internal static object Excel<T>(Dictionary<int, T> map, T closed)
-        {
-            return map.First(p => p.Value.Equals(closed)).Key;
         }
 
         // xlContinuous 1, xlDash -4115, xlDot -4118, xlDouble -4119, xlDashDot 4, xlDashDotDot 5, xlSlantDashDot 13, xlLineStyleNone -4142

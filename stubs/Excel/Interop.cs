@@ -182,13 +182,11 @@ namespace Microsoft.Office.Interop.Excel
 
         public XlPageOrientation Orientation
         {
-            get { return (XlPageOrientation)X.PageOrientation; }
             set { X.PageOrientation = (ClosedXML.Excel.XLPageOrientation)value; }
         }
 
         public XlPaperSize PaperSize
         {
-            get { return (XlPaperSize)X.PaperSize; }
             set { X.PaperSize = (ClosedXML.Excel.XLPaperSize)value; }
         }
     }

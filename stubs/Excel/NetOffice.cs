@@ -167,13 +167,11 @@ namespace NetOffice.ExcelApi
 
         public XlPageOrientation Orientation
         {
-            get { return (XlPageOrientation)X.PageOrientation; }
             set { X.PageOrientation = (ClosedXML.Excel.XLPageOrientation)value; }
         }
 
         public XlPaperSize PaperSize
         {
-            get { return (XlPaperSize)X.PaperSize; }
             set { X.PaperSize = (ClosedXML.Excel.XLPaperSize)value; }
         }
     }
