@@ -609,6 +609,69 @@ namespace ExcelStandIn
         }
     }
 
+    /// <summary>All borders of a range, and each one by Excel's XlBordersIndex number.</summary>
+    public class BordersCore<TIndex> : BorderCore
+    {
+        private readonly RangeCore range;
+
+        internal BordersCore(RangeCore range) : base(range, 0)
+        {
+            this.range = range;
+        }
+
+        public BorderCore this[TIndex Index] { get { return new BorderCore(range, Convert.ToInt32(Index)); } }
+    }
+
+    /// <summary>Excel's built-in dialogs by their XlBuiltInDialog number.</summary>
+    public class DialogsCore<TKind>
+    {
+        private readonly AppCore app;
+
+        internal DialogsCore(AppCore app)
+        {
+            this.app = app;
+        }
+
+        public DialogCore this[TKind Index] { get { return new DialogCore(app, Convert.ToInt32(Index)); } }
+    }
+
+    /// <summary>The charts of a sheet, kept in memory.</summary>
+    public class ChartObjectsCore<TChartObject> where TChartObject : new()
+    {
+        private readonly List<object> charts;
+
+        internal ChartObjectsCore(List<object> charts)
+        {
+            this.charts = charts;
+        }
+
+        public TChartObject Add(double Left, double Top, double Width, double Height)
+        {
+            TChartObject chart = new TChartObject();
+            charts.Add(chart);
+            return chart;
+        }
+    }
+
+    public class ChartObjectCore<TChart> where TChart : new()
+    {
+        private readonly TChart chart = new TChart();
+
+        public TChart Chart { get { return chart; } }
+    }
+
+    /// <summary>A chart series, kept in memory.</summary>
+    public class SeriesCore<TMarkerStyle>
+    {
+        private readonly BorderCore border = new BorderCore(null, 0);
+
+        public BorderCore Border { get { return border; } }
+        public int MarkerBackgroundColor { get; set; }
+        public int MarkerForegroundColor { get; set; }
+        public int MarkerSize { get; set; }
+        public TMarkerStyle MarkerStyle { get; set; }
+    }
+
     /// <summary>A picture on a sheet; positions and sizes in points.</summary>
     public class PictureCore
     {
@@ -646,7 +709,7 @@ namespace ExcelStandIn
     }
 
     /// <summary>Print settings of a sheet; margins in points.</summary>
-    public class PageSetupCore
+    public class PageSetupCore<TOrientation, TPaperSize>
     {
         internal readonly IXLPageSetup X;
 
@@ -659,6 +722,16 @@ namespace ExcelStandIn
         public double RightMargin { set { X.Margins.Right = value / 72; } }
         public double TopMargin { set { X.Margins.Top = value / 72; } }
         public double BottomMargin { set { X.Margins.Bottom = value / 72; } }
+
+        public TOrientation Orientation
+        {
+            set { X.PageOrientation = (XLPageOrientation)Convert.ToInt32(value); }
+        }
+
+        public TPaperSize PaperSize
+        {
+            set { X.PaperSize = (XLPaperSize)Convert.ToInt32(value); }
+        }
 
         // a percentage, or false when FitToPagesWide/Tall decide the scale
         public object Zoom

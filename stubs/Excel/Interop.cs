@@ -159,35 +159,17 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Borders : BorderCore
+    public class Borders : BordersCore<XlBordersIndex>
     {
-        private readonly RangeCore range;
-
-        internal Borders(RangeCore range) : base(range, 0)
+        internal Borders(RangeCore range) : base(range)
         {
-            this.range = range;
         }
-
-        public BorderCore this[XlBordersIndex Index] { get { return new BorderCore(range, (int)Index); } }
     }
 
-
-
-
-    public class PageSetup : PageSetupCore
+    public class PageSetup : PageSetupCore<XlPageOrientation, XlPaperSize>
     {
         internal PageSetup(ClosedXML.Excel.IXLWorksheet sheet) : base(sheet)
         {
-        }
-
-        public XlPageOrientation Orientation
-        {
-            set { X.PageOrientation = (ClosedXML.Excel.XLPageOrientation)value; }
-        }
-
-        public XlPaperSize PaperSize
-        {
-            set { X.PaperSize = (ClosedXML.Excel.XLPaperSize)value; }
         }
     }
 
@@ -215,41 +197,22 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Dialogs
+    public class Dialogs : DialogsCore<XlBuiltInDialog>
     {
-        private readonly AppCore app;
-
-        internal Dialogs(AppCore app)
+        internal Dialogs(AppCore app) : base(app)
         {
-            this.app = app;
-        }
-
-        public DialogCore this[XlBuiltInDialog Index] { get { return new DialogCore(app, (int)Index); } }
-    }
-
-
-    public class ChartObjects
-    {
-        private readonly List<object> charts;
-
-        internal ChartObjects(List<object> charts)
-        {
-            this.charts = charts;
-        }
-
-        public ChartObject Add(double Left, double Top, double Width, double Height)
-        {
-            ChartObject chart = new ChartObject();
-            charts.Add(chart);
-            return chart;
         }
     }
 
-    public class ChartObject
+    public class ChartObjects : ChartObjectsCore<ChartObject>
     {
-        private readonly Chart chart = new Chart();
+        internal ChartObjects(List<object> charts) : base(charts)
+        {
+        }
+    }
 
-        public Chart Chart { get { return chart; } }
+    public class ChartObject : ChartObjectCore<Chart>
+    {
     }
 
     /// <summary>A chart kept in memory: one series per data column after the first (per row with xlRows).</summary>
@@ -279,15 +242,8 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Series
+    public class Series : SeriesCore<XlMarkerStyle>
     {
-        private readonly BorderCore border = new BorderCore(null, 0);
-
-        public BorderCore Border { get { return border; } }
-        public int MarkerBackgroundColor { get; set; }
-        public int MarkerForegroundColor { get; set; }
-        public int MarkerSize { get; set; }
-        public XlMarkerStyle MarkerStyle { get; set; }
     }
 
     public class Axis : AxisCore

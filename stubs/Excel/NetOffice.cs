@@ -144,73 +144,36 @@ namespace NetOffice.ExcelApi
         }
     }
 
-    public class Borders : BorderCore
+    public class Borders : BordersCore<XlBordersIndex>
     {
-        private readonly RangeCore range;
-
-        internal Borders(RangeCore range) : base(range, 0)
+        internal Borders(RangeCore range) : base(range)
         {
-            this.range = range;
         }
-
-        public BorderCore this[XlBordersIndex Index] { get { return new BorderCore(range, (int)Index); } }
     }
 
-
-
-
-    public class PageSetup : PageSetupCore
+    public class PageSetup : PageSetupCore<XlPageOrientation, XlPaperSize>
     {
         internal PageSetup(ClosedXML.Excel.IXLWorksheet sheet) : base(sheet)
         {
         }
+    }
 
-        public XlPageOrientation Orientation
+    public class Dialogs : DialogsCore<XlBuiltInDialog>
+    {
+        internal Dialogs(AppCore app) : base(app)
         {
-            set { X.PageOrientation = (ClosedXML.Excel.XLPageOrientation)value; }
-        }
-
-        public XlPaperSize PaperSize
-        {
-            set { X.PaperSize = (ClosedXML.Excel.XLPaperSize)value; }
         }
     }
 
-    public class Dialogs
+    public class ChartObjects : ChartObjectsCore<ChartObject>
     {
-        private readonly AppCore app;
-
-        internal Dialogs(AppCore app)
+        internal ChartObjects(List<object> charts) : base(charts)
         {
-            this.app = app;
-        }
-
-        public DialogCore this[XlBuiltInDialog Index] { get { return new DialogCore(app, (int)Index); } }
-    }
-
-
-    public class ChartObjects
-    {
-        private readonly List<object> charts;
-
-        internal ChartObjects(List<object> charts)
-        {
-            this.charts = charts;
-        }
-
-        public ChartObject Add(double Left, double Top, double Width, double Height)
-        {
-            ChartObject chart = new ChartObject();
-            charts.Add(chart);
-            return chart;
         }
     }
 
-    public class ChartObject
+    public class ChartObject : ChartObjectCore<Chart>
     {
-        private readonly Chart chart = new Chart();
-
-        public Chart Chart { get { return chart; } }
     }
 
     /// <summary>A chart kept in memory: one series per data row after the first (per column with xlColumns).</summary>
@@ -251,15 +214,8 @@ namespace NetOffice.ExcelApi
         public Series this[int Index] { get { return Items[Index - 1]; } }
     }
 
-    public class Series
+    public class Series : SeriesCore<XlMarkerStyle>
     {
-        private readonly BorderCore border = new BorderCore(null, 0);
-
-        public BorderCore Border { get { return border; } }
-        public int MarkerBackgroundColor { get; set; }
-        public int MarkerForegroundColor { get; set; }
-        public int MarkerSize { get; set; }
-        public XlMarkerStyle MarkerStyle { get; set; }
     }
 
     public class Axis : AxisCore
