@@ -132,6 +132,13 @@ public class ExcelTests : IDisposable
         Assert.Equal(2, endRow);
         Assert.Equal(new[] { "b2", "7", "8" }, new[] { block[0, 1], block[0, 2], block[1, 2] });
 
+        // numbers: any empty cell ends the block
+        int[,] numbers = new int[10, 1];
+        endRow = 9;
+        Assert.Equal(1u, xl.readExcelSheet("C2", 0, 0, numbers, 0, ref endRow, 0, 0));
+        Assert.Equal(2, endRow);
+        Assert.Equal(new[] { 7, 8 }, new[] { numbers[0, 0], numbers[1, 0] });
+
         string xml = "";
         Assert.Equal(0u, xl.getXML(ref xml));
         Assert.Contains("Col2='b2'", xml);
