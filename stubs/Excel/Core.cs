@@ -465,11 +465,8 @@ namespace ExcelStandIn
         internal void DeleteCells(object shift)
         {
             IXLRow row = Base as IXLRow;
-            IXLColumn column = Base as IXLColumn;
             if (row != null)
                 row.Delete();
-            else if (column != null)
-                column.Delete();
             else
                 Base.AsRange().Delete(!Xl.IsMissing(shift) && Convert.ToInt32(shift) == -4159 ? XLShiftDeletedCells.ShiftCellsLeft : XLShiftDeletedCells.ShiftCellsUp);
         }
