@@ -85,26 +85,53 @@ public class DiagramTests
         Assert.Equal(-11.2f, Dst(d, 0, 1).Y - Dst(d, 0, 0).Y, 2);
     }
 
+    // the values the tooltip shows at a pixel
+    static Point Tip(Diagram d, int x, int y)
+    {
+        float sx = 0, sy = 0;
+        d.DstCoordToSrcCoord(x, y, ref sx, ref sy);
+        return Point.Round(new PointF(sx, sy));
+    }
+
+    static void Drag(Diagram d, PointF from, PointF to)
+    {
+        d.OnMouseDown(Point.Round(from).X, Point.Round(from).Y, null);
+        d.OnMouseUp(Point.Round(to).X, Point.Round(to).Y, null);
+    }
+
     [Fact]
     public void DragZoomKeepsTheSelectedRangeOnTheChart()
     {
-        Diagram d = Chart();
-        d.EnableMouseZoom = true;
-        PointF start = Dst(d, 20, 30), end = Dst(d, 40, 10);
+        foreach (bool flip in new[] { false, true })
+        {
+            Diagram d = Chart();
+            d.EnableMouseZoom = true;
+            d.FlipVertically = flip;
+            // fitted: 4.9 px per argument from x 5, 5.6 px per value from y 290 up (flipped: from y 10 down)
+            Assert.Equal(new Point(50, flip ? 15 : 35), Tip(d, 250, 94));
 
-        d.OnMouseDown((int)start.X, (int)start.Y, null);
-        d.OnMouseUp((int)end.X, (int)end.Y, null);
+            // a drag down and to the right over 20..40 x 10..30 fills the display
+            Drag(d, Dst(d, 20, flip ? 10 : 30), Dst(d, 40, flip ? 30 : 10));
+            Assert.Equal(new Point(0, flip ? 0 : 300), Point.Round(Dst(d, 20, 10)));
+            Assert.Equal(new Point(500, flip ? 300 : 0), Point.Round(Dst(d, 40, 30)));
+            // now 25 px per argument and 15 px per value
+            Assert.Equal(new Point(30, flip ? 15 : 25), Tip(d, 250, 75));
 
-        PointF low = Dst(d, 20, 10), high = Dst(d, 40, 30);
-        Assert.InRange(low.X, -1, 1);
-        Assert.InRange(low.Y, 299, 301);
-        Assert.InRange(high.X, 499, 501);
-        Assert.InRange(high.Y, -1, 1);
+            // a second drag over 25..35 x 15..25
+            Drag(d, Dst(d, 25, flip ? 15 : 25), Dst(d, 35, flip ? 25 : 15));
+            Assert.Equal(new Point(0, flip ? 0 : 300), Point.Round(Dst(d, 25, 15)));
+            Assert.Equal(new Point(500, flip ? 300 : 0), Point.Round(Dst(d, 35, 25)));
 
-        // a drag to the left fits the whole data again
-        d.OnMouseDown(300, 100, null);
-        d.OnMouseUp(200, 150, null);
-        Assert.Equal(new PointF(5, 290), Dst(d, 0, 0));
+            // an upward drag zooms the arguments only
+            Drag(d, Dst(d, 30, flip ? 25 : 15), Dst(d, 35, 20));
+            Assert.Equal(new Point(0, flip ? 0 : 300), Point.Round(Dst(d, 30, 15)));
+            Assert.Equal(new Point(500, flip ? 300 : 0), Point.Round(Dst(d, 35, 25)));
+
+            // a drag to the left fits the whole data again
+            d.OnMouseDown(300, 100, null);
+            d.OnMouseUp(200, 150, null);
+            Assert.Equal(new PointF(5, flip ? 10 : 290), Dst(d, 0, 0));
+        }
     }
 
     [Fact]

@@ -249,10 +249,13 @@ namespace SelfMadeControls
 					// set display range according to zoom area
 					ZoomToArgs(DisplayMinArg, DisplayMaxArg);
 					// Screen Y grows downward, so the drag start (normally the upper corner) holds
-					// the larger value. The two values are passed swapped so the first is the
-					// smaller. An upward drag gives a negative range, and ZoomToVals then leaves
-					// the vertical zoom unchanged.
-					ZoomToVals(DisplayMaxVal, DisplayMinVal);
+					// the larger value, or the smaller one on a flipped chart. The smaller value is
+					// passed first. An upward drag gives a negative range, and ZoomToVals then
+					// leaves the vertical zoom unchanged.
+					if (!FlipVertically)
+						ZoomToVals(DisplayMaxVal, DisplayMinVal);
+					else
+						ZoomToVals(DisplayMinVal, DisplayMaxVal);
 				}	
 			}
 
@@ -628,10 +631,13 @@ namespace SelfMadeControls
 
 		public void DstCoordToSrcCoord(float DstX, float DstY, ref float SrcX, ref  float SrcY)
 		{
-			// The X part is the exact inverse of SrcCoordToDstCoord. The Y part is measured from
-			// MaxVal at DisplayRect.Top and does not look at FlipVertically.
+			// This is the exact inverse of SrcCoordToDstCoord, flipped or not.
 			SrcX = MinArg+(DstX-DisplayRect.Left-Dst_LeftOffset)/ManualZoomX;
-			SrcY = MaxVal+(-DstY+DisplayRect.Top+Dst_TopOffset)/ManualZoomY;
+			if (!FlipVertically)
+				SrcY = MinVal+(DisplayRect.Bottom-Dst_TopOffset-DstY)/ManualZoomY;
+			else
+				// flip
+				SrcY = MinVal+(DstY-DisplayRect.Top-Dst_TopOffset)/ManualZoomY;
 		}
 		#endregion
 
