@@ -207,12 +207,13 @@ public class ExcelTests : IDisposable
     {
         SelfMadeControls.SmartTableControl t = Table();
         t.ColCount = 3;
-        t.RowCount = 2;
+        t.RowCount = 3;
         t.SetColHeaderValue(0, "Depth");
         t[0, 0] = "41.5";
         t[1, 2] = "end";
         t.SetCellBkgColor(1, 1, System.Drawing.Color.Red);
         t.MergeCells(0, 1, 1, 1);
+        t.InsertHPageBreak(1);
         string file = Path.Combine(dir, "table.hdfx");
 
         Assert.True(t.SaveTable(ref file, "Table", true));
@@ -220,12 +221,22 @@ public class ExcelTests : IDisposable
         using (XLWorkbook wb = new XLWorkbook(saved))
         {
             IXLWorksheet ws = wb.Worksheet("Table");
+            // 95 px and 50 px margins; the first page ends on grid row 1, sheet row 3 below the header row
+            Assert.Equal(new[] { 71.0, 38.0, 38.0, 38.0 }, new[] { ws.PageSetup.Margins.Left, ws.PageSetup.Margins.Right,
+                ws.PageSetup.Margins.Top, ws.PageSetup.Margins.Bottom }.Select(m => Math.Round(m * 72, 3)));
+            Assert.Equal(new[] { 3 }, ws.PageSetup.RowBreaks);
             Assert.Equal("Depth", ws.Cell("B1").GetText());
             Assert.Equal("41.5", ws.Cell("B2").GetText());
             Assert.Equal("end", ws.Cell("D3").GetText());
             Assert.True(ws.Cell("C2").IsMerged());
             Assert.Equal(System.Drawing.Color.Red.ToArgb(), ws.Cell("C3").Style.Fill.BackgroundColor.Color.ToArgb());
         }
+
+        t.ColHeadersVisible = false;
+        string plain = Path.Combine(dir, "plain.hdfx");
+        Assert.True(t.SaveTable(ref plain, "Table", true));
+        using (XLWorkbook wb = new XLWorkbook(Path.Combine(dir, "PLAIN.xlsx")))
+            Assert.Equal(new[] { 2 }, wb.Worksheet("Table").PageSetup.RowBreaks);
 
         Assert.True(t.AddTable(saved, Book("extra", "Extra")));
         using (XLWorkbook wb = new XLWorkbook(saved))

@@ -98,6 +98,10 @@ public class SmartTableTests
         // 60 px columns: eleven to a page of 718 px
         Assert.Equal(new[] { 10, 21 }, Breaks(grid.VPageBreaks));
         Assert.Equal(new[] { 660, 1320 }, grid.VPageBreaks.Cast<PageBreak>().Select(b => b.UnshiftedRulerPos));
+        // a 200 px first column leaves room for eight more on the first page
+        t.SetColumnWidth(0, 200, CellSizeUnit.Pixel);
+        Assert.Equal(new[] { 8, 19 }, Breaks(grid.VPageBreaks));
+        Assert.Equal(new[] { 680, 1340 }, grid.VPageBreaks.Cast<PageBreak>().Select(b => b.UnshiftedRulerPos));
         // 22 px rows: 32 to a landscape letter page of 716 px, and a break on the last row
         Assert.Equal(new[] { 31, 39 }, Breaks(grid.HPageBreaks));
 

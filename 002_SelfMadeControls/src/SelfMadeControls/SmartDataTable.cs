@@ -1289,7 +1289,7 @@ namespace SelfMadeControls
 			int Vpos = 0;
 			int Hsize = 0;
 			int Vsize = 0;
-			MyPageProperties.GetParams_mm(ref Hpos, ref Vpos, ref Hsize, ref Vsize);
+			MyPageProperties.GetParams_px(ref Hpos, ref Vpos, ref Hsize, ref Vsize);
 			InWorkSheet.PageSetup.LeftMargin = PixelToPoint(Hsize);
 			InWorkSheet.PageSetup.RightMargin = PixelToPoint(Vsize);
 			InWorkSheet.PageSetup.TopMargin = PixelToPoint(Vsize);
@@ -1302,11 +1302,17 @@ namespace SelfMadeControls
 				c.PageBreak = (int)Excel.XlPageBreak.xlPageBreakNone;
 			}
 			int BreaksCount = HPageBreaks.Count;
+			// Grid row r lands on sheet row r + 1, or r + 2 below the header row.
+			int RowIncrement = 0;
+			if(ColumnHeadersVisible == true)
+			{
+				RowIncrement++;
+			}
 			// The final entry marks the end of the table and gets no sheet break.
 			for(int IdxBreak = 0; IdxBreak < BreaksCount - 1; IdxBreak++)
 			{
 				PageBreak CurPageBreak = (PageBreak)HPageBreaks[IdxBreak];
-				Excel.Range c = (Excel.Range)InWorkSheet.Cells[CurPageBreak.IdxCell + 2,1];
+				Excel.Range c = (Excel.Range)InWorkSheet.Cells[CurPageBreak.IdxCell + 2 + RowIncrement,1];
 				c.PageBreak = (int)Excel.XlPageBreak.xlPageBreakManual;
 			}
 		}
@@ -1838,6 +1844,12 @@ namespace SelfMadeControls
 		{
 			base.OnRowHeightChanged (e);
 			UpdateHPageBreaksNew();
+		}
+
+		protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)
+		{
+			base.OnColumnWidthChanged (e);
+			UpdateVPageBreaksAfterCol(e.Column.Index);
 		}
 
 		protected override void OnColumnHeadersHeightChanged(EventArgs e)
