@@ -742,6 +742,7 @@ namespace SelfMadeControls
 							}
 					
 						} // for all points
+						MyPen.Dispose();
 					}
 				} // for all curves
 			}
@@ -1140,95 +1141,100 @@ namespace SelfMadeControls
 				xlApp.Workbooks.Add(missing);
 			Microsoft.Office.Interop.Excel.Worksheet worksheet = 
 				(Microsoft.Office.Interop.Excel.Worksheet) wkbk.Worksheets[1];
-			worksheet.Name = SheetName;
-
-			// set content to excel sheet
-			SetExcelContentAndFormatting2(worksheet);
-			// Only the saved file is protected. The print path leaves the sheet unprotected.
-			if (Destination == xlout.Save)
+			try
 			{
-				// fill Excel sheet and send protection
-				worksheet.Protect(
-					"SHEET_PROTECTION_PASSWORD",		//object Password, 
-					true,				//object DrawingObjects, 
-					true,				//object Contents, 
-					false,				//object Scenarios, 
-					false,				//object UserInterfaceOnly, 
-					false,				//object AllowFormattingCells, 
-					false,				//object AllowFormattingColumns, 
-					false,				//object AllowFormattingRows, 
-					false,				//object AllowInsertingColumns, 
-					false,				//object AllowInsertingRows, 
-					false,				//object AllowInsertingHyperlinks, 
-					false,				//object AllowDeletingColumns, 
-					false,				//object AllowDeletingRows, 
-					false,				//object AllowSorting, 
-					false,				//object AllowFiltering, 
-					false);				//object AllowUsingPivotTables
+				worksheet.Name = SheetName;
 
-				// try to save under the selected filename
-				FileName = FileName.ToUpper();
-				// Upper-casing first makes the removal of ".HDF" case-insensitive. Replace removes
-				// every occurrence in the path, not only a trailing extension. The workbook format
-				// comes from xlOpenXMLWorkbook.
-				FileName = FileName.Replace(".HDF", "");
-
-				// check type of saveing proccedure
-				if (SaveDirectly)
+				// set content to excel sheet
+				SetExcelContentAndFormatting2(worksheet);
+				// Only the saved file is protected. The print path leaves the sheet unprotected.
+				if (Destination == xlout.Save)
 				{
-					// directly save the content
-					wkbk.SaveAs(FileName, 
-						Microsoft.Office.Interop.Excel.XlFileFormat.xlOpenXMLWorkbook, 
-						missing, missing, missing, missing,
-						Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, 
-						missing, missing, missing, missing, missing );
-					// This is set without any check; a failing SaveAs throws instead of returning
-					// false.
-					Result = true;
+					// fill Excel sheet and send protection
+					worksheet.Protect(
+						"SHEET_PROTECTION_PASSWORD",		//object Password, 
+						true,				//object DrawingObjects, 
+						true,				//object Contents, 
+						false,				//object Scenarios, 
+						false,				//object UserInterfaceOnly, 
+						false,				//object AllowFormattingCells, 
+						false,				//object AllowFormattingColumns, 
+						false,				//object AllowFormattingRows, 
+						false,				//object AllowInsertingColumns, 
+						false,				//object AllowInsertingRows, 
+						false,				//object AllowInsertingHyperlinks, 
+						false,				//object AllowDeletingColumns, 
+						false,				//object AllowDeletingRows, 
+						false,				//object AllowSorting, 
+						false,				//object AllowFiltering, 
+						false);				//object AllowUsingPivotTables
+
+					// try to save under the selected filename
+					FileName = FileName.ToUpper();
+					// Upper-casing first makes the removal of ".HDF" case-insensitive. Replace removes
+					// every occurrence in the path, not only a trailing extension. The workbook format
+					// comes from xlOpenXMLWorkbook.
+					FileName = FileName.Replace(".HDF", "");
+
+					// check type of saveing proccedure
+					if (SaveDirectly)
+					{
+						// directly save the content
+						wkbk.SaveAs(FileName, 
+							Microsoft.Office.Interop.Excel.XlFileFormat.xlOpenXMLWorkbook, 
+							missing, missing, missing, missing,
+							Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, 
+							missing, missing, missing, missing, missing );
+						// This is set without any check; a failing SaveAs throws instead of returning
+						// false.
+						Result = true;
+					}
+					else
+					{
+						// show save dialog and save the content
+						BringWindowToTop((System.IntPtr)xlApp.Hwnd);
+						// Excel is hidden, so its window is raised first to keep the save dialog from
+						// opening behind the application. Result is true only if the user confirms.
+						if (xlApp.Dialogs[Microsoft.Office.Interop.Excel.XlBuiltInDialog.xlDialogSaveAs].Show(
+							FileName, 
+							missing, missing, missing, missing, missing, 
+							Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, 
+							missing, missing, missing, missing, missing, missing, missing,
+							missing, missing, missing, missing, missing, missing, missing,
+							missing, missing, missing, missing, missing, missing, missing,
+							missing, missing)) Result = true;
+						// After a cancelled dialog this returns the workbook's current name, not the
+						// requested path.
+						FileName = wkbk.FullName;
+					}
 				}
-				else
+				else if (Destination == xlout.Print)
 				{
-					// show save dialog and save the content
-					BringWindowToTop((System.IntPtr)xlApp.Hwnd);
-					// Excel is hidden, so its window is raised first to keep the save dialog from
-					// opening behind the application. Result is true only if the user confirms.
-					if (xlApp.Dialogs[Microsoft.Office.Interop.Excel.XlBuiltInDialog.xlDialogSaveAs].Show(
-						FileName, 
-						missing, missing, missing, missing, missing, 
-						Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, 
-						missing, missing, missing, missing, missing, missing, missing,
-						missing, missing, missing, missing, missing, missing, missing,
-						missing, missing, missing, missing, missing, missing, missing,
-						missing, missing)) Result = true;
-					// After a cancelled dialog this returns the workbook's current name, not the
-					// requested path.
-					FileName = wkbk.FullName;
+					// directly send the content to the printer
+					xlApp.Dialogs[Microsoft.Office.Interop.Excel.XlBuiltInDialog.xlDialogPrint
+						].Show(missing,missing,missing,missing,missing,missing,
+						missing, missing,missing,missing,missing,missing,
+						missing, missing, missing, missing, missing, missing,
+						missing, missing, missing, missing, missing, missing,
+						missing, missing, missing, missing, missing, missing);
 				}
 			}
-			else if (Destination == xlout.Print)
+			finally
 			{
-				// directly send the content to the printer
-				xlApp.Dialogs[Microsoft.Office.Interop.Excel.XlBuiltInDialog.xlDialogPrint
-					].Show(missing,missing,missing,missing,missing,missing,
-					missing, missing,missing,missing,missing,missing,
-					missing, missing, missing, missing, missing, missing,
-					missing, missing, missing, missing, missing, missing,
-					missing, missing, missing, missing, missing, missing);
-			}
-    
-			// close workbook
-			xlApp.ScreenUpdating = true;
-			// Closing without saving discards anything not already written by SaveAs or the
-			// dialog. On the print path Result stays false.
-			wkbk.Close(false, missing, missing);		// close this wkbk
+				// close workbook, also after an exception, so that no hidden Excel is left running
+				xlApp.ScreenUpdating = true;
+				// Closing without saving discards anything not already written by SaveAs or the
+				// dialog. On the print path Result stays false.
+				wkbk.Close(false, missing, missing);		// close this wkbk
 
-			// close instance and release memory
-			xlApp.Quit();
-			// Objects are released from child to parent (sheet, then workbook, then application)
-			// after Quit.
-			ReleaseObject(worksheet);
-			ReleaseObject(wkbk);
-			ReleaseObject(xlApp);
+				// close instance and release memory
+				xlApp.Quit();
+				// Objects are released from child to parent (sheet, then workbook, then application)
+				// after Quit.
+				ReleaseObject(worksheet);
+				ReleaseObject(wkbk);
+				ReleaseObject(xlApp);
+			}
 
 			// return result
 			return Result;
