@@ -102,6 +102,12 @@ public class SmartTableTests
         t.SetColumnWidth(0, 200, CellSizeUnit.Pixel);
         Assert.Equal(new[] { 8, 19 }, Breaks(grid.VPageBreaks));
         Assert.Equal(new[] { 680, 1340 }, grid.VPageBreaks.Cast<PageBreak>().Select(b => b.UnshiftedRulerPos));
+        // table and window positions convert back and forth; one inch is 72 points
+        PageBreak moved = new PageBreak(0, 90, 0, 0);
+        Assert.Equal(100, moved.GetWinPosFromTablePos(20, 30));
+        moved.SetTablePosFromWinPos(100, 20, 30);
+        Assert.Equal(90, moved.UnshiftedRulerPos);
+        Assert.Equal(72, grid.ConvertCellSizeToPoint(25.4f, CellSizeUnit.MM));
         // 22 px rows: 32 to a landscape letter page of 716 px, and a break on the last row
         Assert.Equal(new[] { 31, 39 }, Breaks(grid.HPageBreaks));
 

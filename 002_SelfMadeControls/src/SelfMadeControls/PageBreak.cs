@@ -44,12 +44,12 @@ namespace SelfMadeControls
     }
 
     /// <summary>
-    /// Table to window: the header is subtracted and the scroll offset added. The shifted
-    /// conversion below uses the opposite signs.
+    /// Table to window: the header is added and the scroll offset subtracted, as in the shifted
+    /// conversion below.
     /// </summary>
     public int GetWinPosFromTablePos(int ScrollOffs, int HeaderOffs)
     {
-      int WinPos = this.UnshiftedRulerPos - HeaderOffs + ScrollOffs;
+      int WinPos = this.UnshiftedRulerPos + HeaderOffs - ScrollOffs;
       return WinPos;
     }
 

@@ -118,7 +118,7 @@ namespace SelfMadeControls
 		public int MMToPoint(float InMM)
 		{
 			int RetVal = 0;
-			RetVal = (int)Math.Round((double)((InMM / 25.4) * 96 * 1.3333));
+			RetVal = (int)Math.Round((double)((InMM / 25.4) * 96 / 1.3333));
 			return RetVal;
 		}
 
@@ -1081,90 +1081,97 @@ namespace SelfMadeControls
 			// Get Sheet1
 			Excel.Worksheet MyExcelSheet = (Excel.Worksheet)MyExcelWorkBook.Worksheets.get_Item(1);
 			
-			// get Name
-			MyExcelSheet.Name = SheetName;
+			try
+			{
+				// get Name
+				MyExcelSheet.Name = SheetName;
 
-			this.SetExcelContentAndFormatting2(MyExcelSheet);
-			this.SetExcelPageStyle(MyExcelSheet);
+				this.SetExcelContentAndFormatting2(MyExcelSheet);
+				this.SetExcelPageStyle(MyExcelSheet);
 
-				if(Destination == xlout.Save)
-				{
-					// Upper-casing lets the Replace calls match the extension in any letter case,
-					// and the upper-cased path goes back through the ref parameter. .HDFX must be
-					// removed before .HDF, or a trailing X would remain.
-					FileName = FileName.ToUpper();
-					FileName = FileName.Replace(".HDFX", "");
-					FileName = FileName.Replace(".HDF", "");
-					
-					// Only file output is protected. Columns unlocked in
-					// SetExcelContentAndFormatting2 stay editable.
-					MyExcelSheet.Protect("SHEET_PROTECTION_PASSWORD", true, true, false, false,
-						false, false, false, false, false, false, false, false, false, false, false);
-					
-					if(SaveDirectly == true)
+					if(Destination == xlout.Save)
 					{
-						MyExcelWorkBook.SaveAs(FileName,
-							Excel.XlFileFormat.xlOpenXMLWorkbook,
-							misValue, misValue, misValue, misValue,
-							Excel.XlSaveAsAccessMode.xlNoChange,
-							misValue, misValue, misValue, misValue, misValue);
-						RetVal = true;
-					}
-					else
-					{
-						BringWindowToTop((IntPtr)MyExcelApp.Hwnd);
-						if(MyExcelApp.Dialogs[Excel.XlBuiltInDialog.xlDialogSaveAs].Show(FileName,
-							misValue, misValue, misValue,
-							misValue, misValue, 
-							Excel.XlSaveAsAccessMode.xlNoChange,
-							misValue, misValue, misValue, misValue,
-							misValue, misValue, misValue, misValue,
-							misValue, misValue, misValue, misValue, 
-							misValue, misValue, misValue, misValue,
-							misValue, misValue, misValue, misValue,
-							misValue, misValue, misValue))
+						// Upper-casing lets the Replace calls match the extension in any letter case,
+						// and the upper-cased path goes back through the ref parameter. .HDFX must be
+						// removed before .HDF, or a trailing X would remain.
+						FileName = FileName.ToUpper();
+						FileName = FileName.Replace(".HDFX", "");
+						FileName = FileName.Replace(".HDF", "");
+					
+						// Only file output is protected. Columns unlocked in
+						// SetExcelContentAndFormatting2 stay editable.
+						MyExcelSheet.Protect("SHEET_PROTECTION_PASSWORD", true, true, false, false,
+							false, false, false, false, false, false, false, false, false, false, false);
+					
+						if(SaveDirectly == true)
 						{
+							MyExcelWorkBook.SaveAs(FileName,
+								Excel.XlFileFormat.xlOpenXMLWorkbook,
+								misValue, misValue, misValue, misValue,
+								Excel.XlSaveAsAccessMode.xlNoChange,
+								misValue, misValue, misValue, misValue, misValue);
 							RetVal = true;
 						}
-						// FileName receives the workbook's full name even when the dialog is
-						// cancelled, and in that case RetVal stays false.
-						FileName = MyExcelWorkBook.FullName;
-					}
+						else
+						{
+							BringWindowToTop((IntPtr)MyExcelApp.Hwnd);
+							if(MyExcelApp.Dialogs[Excel.XlBuiltInDialog.xlDialogSaveAs].Show(FileName,
+								misValue, misValue, misValue,
+								misValue, misValue, 
+								Excel.XlSaveAsAccessMode.xlNoChange,
+								misValue, misValue, misValue, misValue,
+								misValue, misValue, misValue, misValue,
+								misValue, misValue, misValue, misValue, 
+								misValue, misValue, misValue, misValue,
+								misValue, misValue, misValue, misValue,
+								misValue, misValue, misValue))
+							{
+								RetVal = true;
+							}
+							// FileName receives the workbook's full name even when the dialog is
+							// cancelled, and in that case RetVal stays false.
+							FileName = MyExcelWorkBook.FullName;
+						}
+				}
+				else if(Destination == xlout.Print)
+				{
+					//xlDialogPrinterSetup
+					MyExcelApp.Dialogs[Excel.XlBuiltInDialog.xlDialogPrinterSetup].Show(misValue, misValue, misValue,
+								misValue, misValue, misValue, 
+								misValue, misValue, misValue, misValue,
+								misValue, misValue, misValue, misValue, 
+								misValue, misValue, misValue, misValue,
+								misValue, misValue, misValue, misValue,
+								misValue, misValue, misValue, misValue,
+								misValue, misValue, misValue, misValue);
+
+					BringWindowToTop((IntPtr)MyExcelApp.Hwnd);
+					//xlDialogPrint
+					MyExcelApp.Dialogs[Excel.XlBuiltInDialog.xlDialogPrint].Show(misValue, misValue, misValue,
+						misValue, misValue, misValue, 
+						misValue, misValue, misValue, misValue,
+						misValue, misValue, misValue, misValue, 
+						misValue, misValue, misValue, misValue,
+						misValue, misValue, misValue, misValue,
+						misValue, misValue, misValue, misValue,
+						misValue, misValue, misValue, misValue);
+				}
 			}
-			else if(Destination == xlout.Print)
+			finally
 			{
-				//xlDialogPrinterSetup
-				MyExcelApp.Dialogs[Excel.XlBuiltInDialog.xlDialogPrinterSetup].Show(misValue, misValue, misValue,
-							misValue, misValue, misValue, 
-							misValue, misValue, misValue, misValue,
-							misValue, misValue, misValue, misValue, 
-							misValue, misValue, misValue, misValue,
-							misValue, misValue, misValue, misValue,
-							misValue, misValue, misValue, misValue,
-							misValue, misValue, misValue, misValue);
+				// Excel is closed also after an exception, so that no hidden instance is left.
+				// The print path never sets RetVal, so printing returns false.
+				MyExcelApp.ScreenUpdating = true;
+				// Closing with SaveChanges false discards the workbook without a prompt.
+				MyExcelWorkBook.Close(false, misValue, misValue);
+				MyExcelApp.Quit();
 
-				BringWindowToTop((IntPtr)MyExcelApp.Hwnd);
-				//xlDialogPrint
-				MyExcelApp.Dialogs[Excel.XlBuiltInDialog.xlDialogPrint].Show(misValue, misValue, misValue,
-					misValue, misValue, misValue, 
-					misValue, misValue, misValue, misValue,
-					misValue, misValue, misValue, misValue, 
-					misValue, misValue, misValue, misValue,
-					misValue, misValue, misValue, misValue,
-					misValue, misValue, misValue, misValue,
-					misValue, misValue, misValue, misValue);
+				// Each wrapper is released before the object that owns it: sheet, then workbook, then
+				// application.
+				this.ReleaseObject(MyExcelSheet);
+				this.ReleaseObject(MyExcelWorkBook);
+				this.ReleaseObject(MyExcelApp);
 			}
-			// The print path never sets RetVal, so printing returns false.
-			MyExcelApp.ScreenUpdating = true;
-			// Closing with SaveChanges false discards the workbook without a prompt.
-			MyExcelWorkBook.Close(false, misValue, misValue);
-			MyExcelApp.Quit();
-
-			// Each wrapper is released before the object that owns it: sheet, then workbook, then
-			// application.
-			this.ReleaseObject(MyExcelSheet);
-			this.ReleaseObject(MyExcelWorkBook);
-			this.ReleaseObject(MyExcelApp);
 
 			return RetVal;
 		}
@@ -1641,9 +1648,19 @@ namespace SelfMadeControls
 			{
 				MyExcelApp.Visible = false;
 				MyExcelApp.ScreenUpdating = false;
-				Excel.Workbook MyExWB = MyExcelApp.Workbooks.Open(FileName, false, false, missed, missed, missed, true,
-					Excel.XlPlatform.xlWindows, "\t", false, false,
-					missed, false, missed, false);
+				Excel.Workbook MyExWB = null;
+				try
+				{
+					MyExWB = MyExcelApp.Workbooks.Open(FileName, false, false, missed, missed, missed, true,
+						Excel.XlPlatform.xlWindows, "\t", false, false,
+						missed, false, missed, false);
+				}
+				catch
+				{
+					// a file that cannot be opened leaves no hidden Excel running
+					MyExcelApp.Quit();
+					throw;
+				}
 				
 				if(MyExWB != null)
 				{

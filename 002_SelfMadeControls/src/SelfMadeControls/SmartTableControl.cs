@@ -1256,7 +1256,7 @@ namespace SelfMadeControls
                     // The hit zone is 30 px wide and centred on the break. Example: a break at
                     // x=120 reacts for x 105..135.
                     var PBreakRect = Rectangle.FromLTRB(PBreakPos - 15, 0, PBreakPos + 15,
-                        HPageBrkRuler.Height);
+                        VPageBrkRuler.Height);
                     if (PBreakRect.Contains(MouseRelPt))
                     {
                         IsOnPgBreak = true;
@@ -1385,6 +1385,7 @@ namespace SelfMadeControls
                   var FRect = Rectangle.FromLTRB(FRectLeft.Left, PBreakPos - 20, HPageBrkRuler.ClientRectangle.Right, PBreakPos - 2);
                   DH.DrawSmartText( (i+1).ToString("D2"),g,FRect,Color.Red, DrawingHelpers.ThreeDStyle.Raised,"Calibri",8,StringAlignment.Center,StringAlignment.Center,true);
                 }
+                g.Dispose();
             }
         }
 
@@ -1451,6 +1452,7 @@ namespace SelfMadeControls
               var FRect = Rectangle.FromLTRB(PBreakPos - 20, UpRect.Top, PBreakPos - 2, VPageBrkRuler.ClientRectangle.Bottom);
               DH.DrawSmartText( (i+1).ToString("D2"),g,FRect,Color.Gray, DrawingHelpers.ThreeDStyle.Raised,"Calibri",8,StringAlignment.Center,StringAlignment.Center,true);
             }
+            g.Dispose();
         }
 
         // ==================================================================================

@@ -188,6 +188,7 @@ namespace SelfMadeControls
                     Rectangle SrcRect = SrcRectFromCellIdx(this.RowIndex, this.ColumnIndex);
                     Rectangle DstRect = cellBounds;
                     graphics.DrawImage(MergedAreaBitmap, DstRect, SrcRect, GraphicsUnit.Pixel);
+                    LocalGraphics.Dispose();
                     MergedAreaBitmap.Dispose();
                 }
             }
@@ -409,10 +410,12 @@ namespace SelfMadeControls
         }
 
         /// <summary>
-        /// The cell takes ownership of the bitmap: Reset disposes it.
+        /// The cell takes ownership of the bitmap: Reset, or a new bitmap, disposes it.
         /// </summary>
         public void SetBitmap(Bitmap InBitmap)
         {
+            if (ImgBitmap != null && ImgBitmap != InBitmap)
+                ImgBitmap.Dispose();
             ImgBitmap = InBitmap;
         }
 
