@@ -72,12 +72,13 @@ public class IxdeNixPartsTests
             "Error opening \"T³.dat\".",
             "Error closing T³ data.",
             "Dataset already exist.\n\nChoose another location.",
-            "No DALVITIX Scan T³ connected!",
             "No serial port defined.\n\nSelect another COM port."), eh.errorToString());
 
         eh.removeError(1 | 16 | 128);
         Assert.Equal(0u, eh.getErrorID());
         Assert.False(eh.isNoError());
+        eh.addError(ErrorTyp.TX_Not_Connected);
+        Assert.Equal("No DALVITIX Scan T³ connected!\r\nNo serial port defined.\n\nSelect another COM port.", eh.errorToString());
     }
 
     [Fact]

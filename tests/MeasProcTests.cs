@@ -48,6 +48,10 @@ public class MeasProcTests : IDisposable
 
         Assert.Contains("Reflektor: STRO12", ds.getToolTip(1));
         Assert.Contains("Schicht: Deck-Binder", ds.getToolTip(1));
+        // a two-digit year is taken as 20yy, and a list shows the data set's own text
+        ds.setDate("05.04.25");
+        Assert.Equal("05.04.2025", ds.getDate());
+        Assert.StartsWith("DataSet ID: ", ((object)ds).ToString());
     }
 
     [Fact]
@@ -109,6 +113,9 @@ public class MeasProcTests : IDisposable
         Assert.Equal(12.3, ds.getDepth());
         ds.setUnitSystem(3);
         Assert.Equal("4.85 in", ds.getDepthAsString());
+        ds.setDate("05.04.25");
+        Assert.Equal("05.04.2025", ds.getDate());
+        Assert.StartsWith("DataSet ID: ", ((object)ds).ToString());
 
         for (int lang = 0; lang < 4; lang++)
         {

@@ -192,9 +192,9 @@ namespace IxdeNix
         /// <returns></returns>
         public string errorToString()
         {
-            // Lines follow ascending flag order, not the order the errors were added. With no
-            // mapped flag set, the result is the empty string, and the dialog key is empty in that
-            // case too.
+            // Lines follow the order of the checks below, not the order the errors were added.
+            // With no mapped flag set, the result is the empty string, and the dialog key is
+            // empty in that case too.
             string strReturn = "";
             
             if ((this.errorID & 1u) > 0)
@@ -230,17 +230,15 @@ namespace IxdeNix
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_T3_ALREADY_EXIST"));
             }
 
-            // Flags 16, 32 and 64 are checked a second time here, so each of them adds two lines
-            // to the list: the file or PDF text from above and a second text listed here.
-            if ((this.errorID & 16u) > 0)
+            if ((this.errorID & 262144u) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_TX_NOT_CONNECTED"));
             }
-            if ((this.errorID & 32u) > 0)
+            if ((this.errorID & 524288u) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_TX_GET_OFFSET"));
             }
-            if ((this.errorID & 64u) > 0)
+            if ((this.errorID & 1048576u) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_TX_DRAWING_PIC"));
             }

@@ -4,8 +4,7 @@ namespace IxdeNix
     {
 
         /// <summary>
-        /// Values are bit flags in a uint. Codes can be ORed together and tested with AND. Some
-        /// file-error bits share values with TX errors, so a set bit is read by context.
+        /// Values are bit flags in a uint. Codes can be ORed together and tested with AND.
         /// </summary>
         public const uint None = 0;
         public const uint Open_T3Dat = 0x00000001;
@@ -16,9 +15,9 @@ namespace IxdeNix
         public const uint Create_PDF = 0x00000020;
         public const uint Print_PDF = 0x00000040;
         public const uint T3_Already_Exists = 0x00000080;
-        public const uint TX_Not_Connected = 0x00000010;
-        public const uint TX_Get_Offset = 0x00000020;
-        public const uint TX_Drawing_Pic = 0x00000040;
+        public const uint TX_Not_Connected = 0x00040000;
+        public const uint TX_Get_Offset = 0x00080000;
+        public const uint TX_Drawing_Pic = 0x00100000;
         public const uint Port_Not_Defined = 0x00000100;
         public const uint Port_Closed = 0x00000200;
         public const uint Port_Invalid_Operation = 0x00000400;

@@ -94,10 +94,11 @@ namespace IxdeNix
 		
 		public void setDate(string date)
 		{
-			// Expects "dd.MM.yyyy" or "dd.MM.yy". The time is kept. A two-digit year is not moved
-			// to 2000 here, because checkDateTime is not called.
+			// Expects "dd.MM.yyyy" or "dd.MM.yy". The time is kept. checkDateTime moves a
+			// two-digit year to 20yy.
 			string[] dateSpl = date.Split('.');
 			this.measTime = new DateTime(Convert.ToInt16(dateSpl[2]), Convert.ToInt16(dateSpl[1]), Convert.ToInt16(dateSpl[0]),this.measTime.Hour,this.measTime.Minute,this.measTime.Second);
+			checkDateTime();
 		}
 		
 		public void setClock(string clockTime)
@@ -374,7 +375,7 @@ namespace IxdeNix
 			return new T3DataSet4Layer(cloneMP(),getMeasTime(),tempDepth,getMultMeas(),getErrorCode(), rawNextID>1);
 		}
 
-		public String ToString()
+		public override String ToString()
 		{
 			String tempStr = "DataSet ID: "+this.id+"\r\n";
 			tempStr+="Datum: "+getDate()+"\r\n";

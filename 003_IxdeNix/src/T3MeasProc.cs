@@ -776,8 +776,8 @@ namespace IxdeNix
         // INPUT: System timestamp
         public void setDate(String date)
         {
-            // Expects "dd.MM.yyyy" and keeps the time of day. Input that is too short or not
-            // numeric throws.
+            // Expects "dd.MM.yyyy" or "dd.MM.yy" and keeps the time of day. Input that is too
+            // short or not numeric throws.
             string[] dayMonthYear = date.Split('.');
 
             this.measTime = new DateTime(System.Convert.ToInt16(dayMonthYear[2]),
@@ -786,6 +786,7 @@ namespace IxdeNix
                                          this.measTime.Hour,
                                          this.measTime.Minute,
                                          this.measTime.Second);
+            checkDateTime();
         }
 
         // INPUT: System timestamp
@@ -1044,7 +1045,7 @@ namespace IxdeNix
         }
 
         // OUTPUT OF ALL CURRENT PARAMETERS
-        public string ToString()
+        public override string ToString()
         {
             string resultDummy = "DataSet ID: " + this.id + "\r\n";
             resultDummy = resultDummy + "Datum: " + this.getDate() + "\r\n";
