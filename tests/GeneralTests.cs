@@ -36,6 +36,10 @@ public class GeneralTests
             Assert.Equal(1.5, General.convertToDouble("1,5"));
             Assert.Equal(new System.DateTime(2020, 2, 1), General.convertToDateTime("01.02.2020"));
             Assert.Equal("en-US", Thread.CurrentThread.CurrentCulture.Name);
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+            Assert.Throws<System.FormatException>(() => General.convertToDateTime("no date"));
+            Assert.Equal("fr-FR", Thread.CurrentThread.CurrentCulture.Name);
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             Assert.Equal(int.MaxValue, General.convertToInt32("x"));
             Assert.Equal((ushort)7, General.convertToUInt16("7"));
         }

@@ -155,6 +155,9 @@ namespace PELMEVO
             {
                 Console.WriteLine("ExcelExport.cs: createEmptyExcelFile()");
                 Console.WriteLine(ex.Message);
+                work.Close(false);
+                app.Quit();
+                app.Dispose();
                 return 1;
             }
             // A nonzero return makes the constructor skip opening the file.

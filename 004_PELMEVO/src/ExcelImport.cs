@@ -25,8 +25,8 @@ namespace PELMEVO
 
         #region CONSTRUCTOR
         /// <summary>
-        /// Opening happens in the constructor, so a bad path throws here and no instance is
-        /// returned; the first worksheet becomes current.
+        /// Opening happens in the constructor, so a bad path quits Excel and throws here, and no
+        /// instance is returned; the first worksheet becomes current.
         /// </summary>
         public ExcelImport(String path)
         {
@@ -36,8 +36,17 @@ namespace PELMEVO
 
             //Create COM Objects
             app = new NetOffice.ExcelApi.Application();
-            work = app.Workbooks.Open(excelPath, misValue, misValue, misValue, misValue, misValue, misValue, misValue,
-                misValue, misValue, misValue, misValue, misValue, misValue, misValue);
+            try
+            {
+                work = app.Workbooks.Open(excelPath, misValue, misValue, misValue, misValue, misValue, misValue, misValue,
+                    misValue, misValue, misValue, misValue, misValue, misValue, misValue);
+            }
+            catch (Exception)
+            {
+                app.Quit();
+                app.Dispose();
+                throw;
+            }
             sheet = (NetOffice.ExcelApi.Worksheet)work.Worksheets[1];
         }
         #endregion

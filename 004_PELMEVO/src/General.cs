@@ -232,21 +232,26 @@ namespace PELMEVO
             CultureInfo backUpCulture = Thread.CurrentThread.CurrentCulture;
             try
             {
-                // Tries the de-DE format first, so an ambiguous date such as "01.02.2020" is read
-                // as day.month.
-                Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture("de-DE");
-                dt = System.Convert.ToDateTime(toConvert);
+                try
+                {
+                    // Tries the de-DE format first, so an ambiguous date such as "01.02.2020" is
+                    // read as day.month.
+                    Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture("de-DE");
+                    dt = System.Convert.ToDateTime(toConvert);
+                }
+                catch (Exception)
+                {
+                    // If the en-US attempt also throws, the exception propagates after the
+                    // culture is reset below.
+                    Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture("en-US");
+                    dt = System.Convert.ToDateTime(toConvert);
+                }
             }
-            catch (Exception)
+            finally
             {
-                // If the en-US attempt also throws, the exception propagates and the thread
-                // culture stays en-US, because the restore below is then skipped.
-                Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture("en-US");
-                dt = System.Convert.ToDateTime(toConvert);
+                // reset culture
+                Thread.CurrentThread.CurrentCulture = backUpCulture;
             }
-
-            // reset culture
-            Thread.CurrentThread.CurrentCulture = backUpCulture;
 
             return dt;
         }
