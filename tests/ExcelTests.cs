@@ -249,5 +249,15 @@ public class ExcelTests : IDisposable
         Assert.Equal(1.5.ToString(), loaded[1, 0]);
         Assert.Equal("b2", loaded[1, 1]);
         Assert.Equal("", loaded[2, 1]);
+        // a sheet of one cell
+        string one = Path.Combine(dir, "one.xlsx");
+        using (XLWorkbook wb = new XLWorkbook())
+        {
+            wb.AddWorksheet("One").Cell("A1").Value = "only";
+            wb.SaveAs(one);
+        }
+        loaded.LoadTable(one);
+        Assert.Equal(new[] { 1, 1 }, new[] { loaded.RowCount, loaded.ColCount });
+        Assert.Equal("only", loaded[0, 0]);
     }
 }

@@ -119,6 +119,10 @@ public class SmartTableTests
         t.SetRowHeight(0, 44, CellSizeUnit.Pixel);
         Assert.Equal(new[] { 5, 39 }, Breaks(grid.HPageBreaks));
         Assert.Equal(PagePorperties.Format.DINA4, t.GetPageFormatAndOrientation().MyFormat);
+        // a manual break on a row that already holds a break leaves the end-of-table break automatic
+        t.InsertHPageBreak(5);
+        t.RowCount = 50;
+        Assert.Equal(new[] { 5, 49 }, Breaks(grid.HPageBreaks));
     }
 
     [Fact]

@@ -733,6 +733,7 @@ namespace SelfMadeControls
 		{
 			int PreviousBreakIdxRow = 0;
 			int BreakIdxRow = 0;
+			Boolean BreakFound = false;
 
 			for(int i = 0; i < HPageBreaks.Count; i++)
 			{
@@ -744,6 +745,7 @@ namespace SelfMadeControls
 				// row. PreviousBreakIdxRow starts at 0, so row 0 never matches.
 				if(PreviousBreakIdxRow < IdxRow && IdxRow <= BreakIdxRow)
 				{
+					BreakFound = true;
 					if(IdxRow == BreakIdxRow)
 					{
 						MyBreak.ManualBreak = true;
@@ -770,7 +772,8 @@ namespace SelfMadeControls
 					}
 				}                       
 			}
-			if (IdxRow >= BreakIdxRow)
+			// A row that the loop placed on no page: the last break itself or a row below it.
+			if (BreakFound == false && IdxRow >= BreakIdxRow)
 			{
 				if(IdxRow == BreakIdxRow)
 				{
@@ -1438,8 +1441,14 @@ namespace SelfMadeControls
 					{
 						int RowFirstPos = IdxRow + RowIncrement + 1;
 						int ColFirstPos = IdxCol + ColIncrement + 1;
-						int RowLastPos = Cell.MergedLastRow + RowIncrement + 1;
-						int ColLastPos = Cell.MergedLastCol + ColIncrement + 1;
+						// a cell that is not merged holds its picture alone
+						int RowLastPos = RowFirstPos;
+						int ColLastPos = ColFirstPos;
+						if(Cell.IsMergedCell() == true)
+						{
+							RowLastPos = Cell.MergedLastRow + RowIncrement + 1;
+							ColLastPos = Cell.MergedLastCol + ColIncrement + 1;
+						}
 						Excel.Range CellRange;
 						Excel.Range MyCellRange;
 						CellRange = (Excel.Range)InWorkSheet.Cells[RowFirstPos, ColFirstPos];
@@ -1674,8 +1683,15 @@ namespace SelfMadeControls
 						this.InitCellDimensions(MyTmpRange.Rows.Count, MyTmpRange.Columns.Count);
 
 						((SmartTableControl)this.Parent).SendProgressNotification(this.ColCount, 0, true, false, "Loading Excel file");
-						// get_Value returns a one-based array, hence the loops starting at 1.
-						object[,] arrayAllCells = (object[,])MyTmpRange.get_Value(missed);
+						// get_Value returns a one-based array, hence the loops starting at 1. A single
+						// cell comes back as its value alone and is put into such an array.
+						object RangeValue = MyTmpRange.get_Value(missed);
+						object[,] arrayAllCells = RangeValue as object[,];
+						if(arrayAllCells == null)
+						{
+							arrayAllCells = (object[,])Array.CreateInstance(typeof(object), new int[] {1, 1}, new int[] {1, 1});
+							arrayAllCells[1, 1] = RangeValue;
+						}
 						// get Data from Excel and put it into the Cells
 						for(int IdxCol = 1; IdxCol <= ColCount; IdxCol++)
 						{
