@@ -30,11 +30,19 @@ public class ExcelTests : IDisposable
         Assert.Equal(0u, xl.fillColumn("A2", new[] { "x", "y" }));
         Assert.Equal(0u, xl.fillRange("B2", "C3", new double[,] { { 1, 2 }, { 3, 4 } }));
         Assert.Equal(0u, xl.fillExcelSheet("E1", 0, 0, new double[,] { { 1, 2 }, { 3, 4 }, { 5, 6 } }, 1, 2, 0, 1));
+        Assert.Equal(0u, xl.fillExcelSheet("K1", 0, 0, new List<double[]> { new[] { 1.0, 2 }, new[] { 3.0, 4 }, new[] { 5.0, 6 } }, 1, 2, 0, 1));
         Assert.Equal(0u, xl.fillExcelSheet("H1", 1, 0, new List<string[]> { new[] { "a", "b" }, new[] { "c", "d" }, new[] { "e", "f" } }, 1, 2, 0, 1));
         Assert.Equal(0u, xl.setValue("D5", "end"));
         Assert.Equal(0u, xl.setNumberFormat("B2", "C3", "0.00"));
         Assert.Equal(0u, xl.setCellStyle("A1", "C1", new System.Drawing.Font("Arial", 12), true, false, true, false));
         Assert.Equal(0u, xl.setBackgroundColor("A1", "C1", System.Drawing.Color.Yellow));
+        // ranges whose cells differ in bold, strikeout, text and fill colour
+        System.Drawing.Font arial = new System.Drawing.Font("Arial", 12);
+        Assert.Equal(0u, xl.setCellStyle("B2", "B2", arial, false, false, true, true));
+        Assert.Equal(0u, xl.setTextColor("B2", "B2", System.Drawing.Color.Red));
+        Assert.Equal(0u, xl.setCellStyle("B1", "B2", arial, true, false, true, false));
+        Assert.Equal(0u, xl.setTextColor("B1", "B2", System.Drawing.Color.Blue));
+        Assert.Equal(0u, xl.setBackgroundColor("B1", "B2", System.Drawing.Color.Lime));
         Assert.Equal(0u, xl.setBorderColor("A1", "C3", System.Drawing.Color.Red, true, true, true, true));
         Assert.Equal(0u, xl.merge("D1", "D2"));
         Assert.Equal(0u, xl.setColWidth("A1", 100));
@@ -67,11 +75,14 @@ public class ExcelTests : IDisposable
             Assert.Equal(3.0, ws.Cell("C1").GetDouble());
             Assert.Equal("y", ws.Cell("A3").GetText());
             Assert.Equal(4.0, ws.Cell("C3").GetDouble());
-            Assert.Equal(new[] { 3.0, 4, 5, 6 }, new[] { "E1", "F1", "E2", "F2" }.Select(a => ws.Cell(a).GetDouble()));
+            Assert.Equal(new[] { 3.0, 4, 5, 6, 3, 4, 5, 6 }, new[] { "E1", "F1", "E2", "F2", "K1", "L1", "K2", "L2" }.Select(a => ws.Cell(a).GetDouble()));
             Assert.Equal(new[] { "c", "d", "e", "f" }, new[] { "H2", "I2", "H3", "I3" }.Select(a => ws.Cell(a).GetText()));
             Assert.Equal("end", ws.Cell("D5").GetText());
             Assert.Equal("0.00", ws.Cell("B2").Style.NumberFormat.Format);
             Assert.True(ws.Cell("B1").Style.Font.Bold);
+            Assert.True(ws.Cell("B2").Style.Font.Bold && !ws.Cell("B2").Style.Font.Strikethrough);
+            Assert.Equal(new[] { System.Drawing.Color.Blue.ToArgb(), System.Drawing.Color.Lime.ToArgb() },
+                new[] { ws.Cell("B2").Style.Font.FontColor.Color.ToArgb(), ws.Cell("B2").Style.Fill.BackgroundColor.Color.ToArgb() });
             Assert.Equal(XLFontUnderlineValues.Single, ws.Cell("B1").Style.Font.Underline);
             Assert.Equal(System.Drawing.Color.Yellow.ToArgb(), ws.Cell("A1").Style.Fill.BackgroundColor.Color.ToArgb());
             Assert.Equal(XLBorderStyleValues.Thin, ws.Cell("A1").Style.Border.TopBorder);

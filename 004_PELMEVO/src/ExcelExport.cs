@@ -897,7 +897,7 @@ namespace PELMEVO
                     range.Font.Size = font.Size;
                 }
                 //fett
-                if ((bool)(Object)range.Font.Bold != bold)
+                if (!bold.Equals(range.Font.Bold))
                 { 
                     range.Font.Bold = bold;
                 }
@@ -913,7 +913,7 @@ namespace PELMEVO
                     range.Font.Underline = NetOffice.ExcelApi.Enums.XlUnderlineStyle.xlUnderlineStyleNone;
                 }
                 //durchgestrichen
-                if ((bool)(Object)range.Font.Strikethrough != strikeout)
+                if (!strikeout.Equals(range.Font.Strikethrough))
                 { 
                     range.Font.Strikethrough = strikeout;
                 }                
@@ -943,7 +943,7 @@ namespace PELMEVO
                 //Range bestimmen
                 Excel.Range range = this.getRange(cell1, cell2);
                 //Schriftfarbe
-                if ((double)(Object)range.Font.Color != toDouble(textColor))
+                if (!toDouble(textColor).Equals(range.Font.Color))
                 {
                     range.Font.Color = toDouble(textColor);
                 }
@@ -971,7 +971,7 @@ namespace PELMEVO
                 //Range bestimmen
                 Excel.Range range = this.getRange(cell1, cell2);
                 //Interiorfarbe
-                if ((double)(Object)range.Interior.Color != toDouble(backgroundColor))
+                if (!toDouble(backgroundColor).Equals(range.Interior.Color))
                 { 
                     range.Interior.Color = toDouble(backgroundColor);
                 }
@@ -2061,14 +2061,22 @@ namespace PELMEVO
 
             try
             {
-                // The workbook is saved before closing so Close does not prompt about unsaved
-                // changes.
-                work.Save();
-                work.Close();
-                app.Quit();
-                app.Dispose();
-                // This collection frees the COM proxies so the Excel process can end after Quit.
-                System.GC.Collect();
+                try
+                {
+                    // The workbook is saved before closing so Close does not prompt about unsaved
+                    // changes.
+                    work.Save();
+                }
+                finally
+                {
+                    // A workbook that cannot be saved (read-only or locked) is closed unsaved,
+                    // and Excel quits all the same.
+                    work.Close(false);
+                    app.Quit();
+                    app.Dispose();
+                    // This collection frees the COM proxies so the Excel process can end after Quit.
+                    System.GC.Collect();
+                }
                 
             }
             catch (Exception)

@@ -324,20 +324,28 @@ namespace PELMEVO
 
         /// <summary>
         /// Saves the workbook before closing, so any change made through this instance is written
-        /// back to the file. Returns false if any step throws.
+        /// back to the file. Returns false if any step throws; Excel is closed either way.
         /// </summary>
         public bool close()
         {
             try
             {
-                work.Save();
-                work.Close();
-                app.Quit();
+                try
+                {
+                    work.Save();
+                }
+                finally
+                {
+                    // A workbook that cannot be saved (read-only or locked) is closed unsaved,
+                    // and Excel quits all the same.
+                    work.Close(false);
+                    app.Quit();
 
-                app.Dispose();
-                // A forced collection lets the runtime release COM wrappers that are no longer
-                // referenced.
-                GC.Collect();
+                    app.Dispose();
+                    // A forced collection lets the runtime release COM wrappers that are no longer
+                    // referenced.
+                    GC.Collect();
+                }
             }
             catch (Exception)
             {

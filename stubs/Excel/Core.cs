@@ -491,6 +491,13 @@ namespace ExcelStandIn
         // ---- font, fill and borders of every cell
         internal IXLStyle Style { get { return Base.Style; } }
 
+        // a setting the cells share, or DBNull where they differ, as Excel answers
+        internal object Common(Func<IXLStyle, object> setting)
+        {
+            object[] values = EachCell().Select(c => setting(c.Style)).Distinct().Take(2).ToArray();
+            return values.Length == 1 ? values[0] : DBNull.Value;
+        }
+
         // the sides (0 left, 1 top, 2 bottom, 3 right, 4 diagonal) that a border index names:
         // 0 every side of every cell, 7 left, 8 top, 9 bottom, 10 right edge, 11 inside vertical,
         // 12 inside horizontal, 5 diagonal down, 6 diagonal up
@@ -534,10 +541,10 @@ namespace ExcelStandIn
 
         public object Name { get { return Font.FontName; } set { Font.FontName = Convert.ToString(value); } }
         public object Size { get { return Font.FontSize; } set { Font.FontSize = Convert.ToDouble(value); } }
-        public object Bold { get { return Font.Bold; } set { Font.Bold = Convert.ToBoolean(value); } }
+        public object Bold { get { return range.Common(s => s.Font.Bold); } set { Font.Bold = Convert.ToBoolean(value); } }
         public object Italic { set { Font.Italic = Convert.ToBoolean(value); } }
-        public object Strikethrough { get { return Font.Strikethrough; } set { Font.Strikethrough = Convert.ToBoolean(value); } }
-        public object Color { get { return Xl.Ole(Font.FontColor, System.Drawing.Color.Black); } set { Font.FontColor = Xl.Color(value); } }
+        public object Strikethrough { get { return range.Common(s => s.Font.Strikethrough); } set { Font.Strikethrough = Convert.ToBoolean(value); } }
+        public object Color { get { return range.Common(s => Xl.Ole(s.Font.FontColor, System.Drawing.Color.Black)); } set { Font.FontColor = Xl.Color(value); } }
 
         // xlUnderlineStyleNone -4142, Single 2, Double -4119, SingleAccounting 4, DoubleAccounting 5
         public object Underline
@@ -558,7 +565,7 @@ namespace ExcelStandIn
 
         public object Color
         {
-            get { return Xl.Ole(range.Style.Fill.BackgroundColor, System.Drawing.Color.White); }
+            get { return range.Common(s => Xl.Ole(s.Fill.BackgroundColor, System.Drawing.Color.White)); }
             set { range.Style.Fill.BackgroundColor = Xl.Color(value); }
         }
     }
