@@ -45,8 +45,8 @@ namespace SelfMadeControls
 				for(int i= 0 ; i < PointCount; i++)
 				{
 					DataPoint nDataPoint=(DataPoint)Points[i];
-					if(MinVal>nDataPoint.YVal)MinVal=(float)nDataPoint.YVal;
-					if(MaxVal<nDataPoint.YVal)MaxVal=(float)nDataPoint.YVal;
+					if(MinVal>nDataPoint.YVal)MinVal=nDataPoint.YVal;
+					if(MaxVal<nDataPoint.YVal)MaxVal=nDataPoint.YVal;
 				}
 			}
 		}
@@ -62,8 +62,8 @@ namespace SelfMadeControls
 				for(int i= 0 ; i < PointCount; i++)
 				{
 					DataPoint nDataPoint=(DataPoint)Points[i];
-					if(MinArg>nDataPoint.XVal)MinArg=(float)nDataPoint.XVal;
-					if(MaxArg<nDataPoint.XVal)MaxArg=(float)nDataPoint.XVal;
+					if(MinArg>nDataPoint.XVal)MinArg=nDataPoint.XVal;
+					if(MaxArg<nDataPoint.XVal)MaxArg=nDataPoint.XVal;
 				}
 			}
 		}

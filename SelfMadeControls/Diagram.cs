@@ -445,7 +445,7 @@ namespace SelfMadeControls
 			UpdateMinMaxVals();
 			double VisibleHorRange = MaxArg-MinArg;
 			if (VisibleHorRange > 0)
-				ManualZoomX = (float)Width/(float)VisibleHorRange;
+				ManualZoomX = Width/(float)VisibleHorRange;
 			else 
 				ManualZoomX = 1;
 
@@ -469,7 +469,7 @@ namespace SelfMadeControls
 			UpdateMinMaxVals();
 			double VisibleHorRange = MaxVal-MinVal;
 			if (VisibleHorRange > 0)
-				ManualZoomY = (float)Height/(float)(VisibleHorRange);
+				ManualZoomY = Height/(float)VisibleHorRange;
 			else 
 				ManualZoomY = 1;
 
@@ -573,9 +573,9 @@ namespace SelfMadeControls
 			// FitZoomFactor is the zoom at which all data just fits. The scroll range is zero
 			// unless zoomed in further. For example, width 500 and data 0..100 give a fit of 5. At
 			// zoom 10 the range is 500, so 40% gives an offset of 200.
-			if (MaxArg > MinArg) FitZoomFactor = (float)DisplayWidth/(float)(MaxArg-MinArg);
+			if (MaxArg > MinArg) FitZoomFactor = DisplayWidth/(MaxArg-MinArg);
 			float TotalDstScrollRange = (float)(DisplayWidth*
-				Math.Max(0.0,Convert.ToDouble(ManualZoomX/FitZoomFactor)-1f));
+				Math.Max(0.0,ManualZoomX/FitZoomFactor-1f));
 			
 			// compute new dst offset value from percent
 			Dst_LeftOffset  = 0.01f*Percent*TotalDstScrollRange;
@@ -684,8 +684,8 @@ namespace SelfMadeControls
 						DataPoint CurrPoint = (DataPoint)MySeries.Points[0];
 						SrcCoordToDstCoord(CurrPoint.XVal, CurrPoint.YVal, 
 							ref CurrDstXVal, ref CurrDstYVal);
-						DstXVal2 = (int)System.Math.Round((double)CurrDstXVal);
-						DstYVal2 = (int)System.Math.Round((double)CurrDstYVal);
+						DstXVal2 = (int)System.Math.Round(CurrDstXVal);
+						DstYVal2 = (int)System.Math.Round(CurrDstYVal);
 
 						// try to find line to next point if any
 						int NrOfPoints = MySeries.Points.Count;
@@ -699,8 +699,8 @@ namespace SelfMadeControls
 								ref CurrDstXVal, ref CurrDstYVal);
 							DstXVal1 = DstXVal2;
 							DstYVal1 = DstYVal2;
-							DstXVal2 = (int)System.Math.Round((double)CurrDstXVal);
-							DstYVal2 = (int)System.Math.Round((double)CurrDstYVal);
+							DstXVal2 = (int)System.Math.Round(CurrDstXVal);
+							DstYVal2 = (int)System.Math.Round(CurrDstYVal);
 
 							// draw point1, point2 and the line in between
 							// if enabled
@@ -769,7 +769,7 @@ namespace SelfMadeControls
 
 				// compute line position
 				SrcCoordToDstCoord(0, MarkerVal, ref DstX, ref DstY);
-				int YPos = (int)Math.Round((double)DstY);
+				int YPos = (int)Math.Round(DstY);
 
 				// paint line
 				MyHelper.DrawSmartLine(InCanvas, ChartRect.Left, YPos,
@@ -788,7 +788,7 @@ namespace SelfMadeControls
 
 				// compute line position
 				SrcCoordToDstCoord(MarkerVal, 0, ref DstX, ref DstY);
-				int XPos = (int)Math.Round((double)DstX);
+				int XPos = (int)Math.Round(DstX);
 
 				// paint line
 				MyHelper.DrawSmartLine(InCanvas, XPos, ChartRect.Top, 
@@ -827,7 +827,7 @@ namespace SelfMadeControls
 				// find position on screen 
 				float DstX=0, DstY=0;
 				SrcCoordToDstCoord(SrcPos, SrcPos, ref DstX, ref DstY);
-				DstPos = (int)System.Math.Round((double)DstX);
+				DstPos = (int)System.Math.Round(DstX);
 
 				// check position
 				Rectangle MarkerBox = Rectangle.FromLTRB(
@@ -847,9 +847,9 @@ namespace SelfMadeControls
 							// Only the label is scaled by the conversion factor; grid positions
 							// stay in source units. For example, factor 0.5 at SrcPos 30 prints
 							// 15.
-							int SrcError = (int)System.Math.Round((double)(SrcPos*
-								XAxis_TickConversionFactor));
-							String SErr = System.Convert.ToString(SrcError);
+							int TickValue = (int)System.Math.Round(SrcPos*
+								XAxis_TickConversionFactor);
+							String TickText = System.Convert.ToString(TickValue);
 							// draw grid line
 							MyHelper.DrawSmartLine(InCanvas, 
 								DstPos, ChartRect.Top, DstPos, ChartRect.Bottom, 
@@ -861,7 +861,7 @@ namespace SelfMadeControls
 								Color.Salmon, 200,
 								GeneralHelpers.DrawingHelpers.ThreeDStyle.Raised);
 							// draw text
-							MyHelper.DrawSmartText(SErr, InCanvas, MarkerBox, Color.White, 
+							MyHelper.DrawSmartText(TickText, InCanvas, MarkerBox, Color.White, 
 								GeneralHelpers.DrawingHelpers.ThreeDStyle.Raised, 
 								"Arial Narrow", 10, StringAlignment.Center,
 								StringAlignment.Near, true);
@@ -967,8 +967,8 @@ namespace SelfMadeControls
 			GeneralHelpers.DrawingHelpers MyHelper = new GeneralHelpers.DrawingHelpers();
 
 			// Compute position of horizontal marks
-			int SrcError = (int)System.Math.Round((double)(SrcPosY*YAxis_TickConversionFactor));
-			String SErr = System.Convert.ToString(SrcError);
+			int TickValue = (int)System.Math.Round(SrcPosY*YAxis_TickConversionFactor);
+			String TickText = System.Convert.ToString(TickValue);
 			Rectangle MarkerBox = Rectangle.FromLTRB(
 				AxisRect.Left, DstPosY-10, 
 				AxisRect.Right-10, DstPosY+10);
@@ -996,7 +996,7 @@ namespace SelfMadeControls
 							AxisRect.Right-4, DstPosY, 
 							AxisRect.Right, DstPosY, Color.Salmon, 200,
 							GeneralHelpers.DrawingHelpers.ThreeDStyle.Raised);
-						MyHelper.DrawSmartText(SErr, InCanvas, MarkerBox, Color.White, 
+						MyHelper.DrawSmartText(TickText, InCanvas, MarkerBox, Color.White, 
 							GeneralHelpers.DrawingHelpers.ThreeDStyle.Raised, 
 							"Arial Narrow", 10, StringAlignment.Far, StringAlignment.Center, true);
 					}
@@ -1146,7 +1146,7 @@ namespace SelfMadeControls
 				worksheet.Name = SheetName;
 
 				// set content to excel sheet
-				SetExcelContentAndFormatting2(worksheet);
+				SetExcelContentAndFormatting(worksheet);
 				// Only the saved file is protected. The print path leaves the sheet unprotected.
 				if (Destination == xlout.Save)
 				{
@@ -1246,7 +1246,7 @@ namespace SelfMadeControls
 
 
 		}
-		private void SetExcelContentAndFormatting2(Microsoft.Office.Interop.Excel.Worksheet InWorkSheet)
+		private void SetExcelContentAndFormatting(Microsoft.Office.Interop.Excel.Worksheet InWorkSheet)
 		// Set content to excel worksheet
 		{
 			// variable declaration
@@ -1297,7 +1297,7 @@ namespace SelfMadeControls
 					
 					// save value
 					SrcValueIsZero[CurrRow] += 
-						(int)Math.Abs((double)Math.Round(CurrPoint.YVal));
+						(int)Math.Abs(Math.Round(CurrPoint.YVal));
 				}
 			}
 
@@ -1310,7 +1310,6 @@ namespace SelfMadeControls
 			// delete rows where all sources are zero
 			for (int IdxRow=NrOfRows; IdxRow>=2; IdxRow--)
 			{
-				object Dummy = ((Microsoft.Office.Interop.Excel.Range)MyRange.Cells[IdxRow,2]).Value2;
 				// Excel rows are 1-based and the array is 0-based, hence IdxRow-1. Deleting from
 				// the bottom up keeps the numbers of the rows still to be checked unchanged. A row
 				// goes only if every series rounded to 0 there or had no point there.
