@@ -111,14 +111,14 @@ namespace SelfMadeControls
 		public int MMToPixel(float InMM)
 		{
 			int RetVal = 0;
-			RetVal = (int)Math.Round((double)((InMM / 25.4F) * 96F));
+			RetVal = (int)Math.Round((InMM / 25.4F) * 96F);
 			return RetVal;
 		}
 
 		public int MMToPoint(float InMM)
 		{
 			int RetVal = 0;
-			RetVal = (int)Math.Round((double)((InMM / 25.4) * 96 / 1.3333));
+			RetVal = (int)Math.Round((InMM / 25.4) * 96 / 1.3333);
 			return RetVal;
 		}
 
@@ -155,7 +155,7 @@ namespace SelfMadeControls
 					RetVal = PixelToPoint(InLength);
 					break;
 				case CellSizeUnit.Point:
-					RetVal = (int)Math.Round((double)InLength);
+					RetVal = (int)Math.Round(InLength);
 					break;
 			}
 			return RetVal;
@@ -173,7 +173,7 @@ namespace SelfMadeControls
 					RetVal = PointToPixel(InLength);
 					break;
 				case CellSizeUnit.Pixel:
-					RetVal = (int)Math.Round((double)InLength);
+					RetVal = (int)Math.Round(InLength);
 					break;
 			}
 			return RetVal;
@@ -573,9 +573,9 @@ namespace SelfMadeControls
 			while(DoFinish == false)
 			{
 				// HPageBreaks is never empty here, because an end-of-table break was just ensured.
-				// GetRangeHeight1 counts both end rows.
+				// GetClampedRangeHeight counts both end rows.
 				PageBreak HPageBreak = (PageBreak)HPageBreaks[CurBreakIdx];
-				int CurRangeHeight = GetRangeHeight1(CurRowIdx, HPageBreak.IdxCell);
+				int CurRangeHeight = GetClampedRangeHeight(CurRowIdx, HPageBreak.IdxCell);
 				if(CurRangeHeight > EffectiveHeight)
 				{
 					// insert new pagebreak
@@ -636,15 +636,15 @@ namespace SelfMadeControls
 					BreakFrontIdx = BreakIdx;
 					BreakIdx = BreakBackIdx;
 					BreakBackIdx = NextHPageBreak.IdxCell;
-					HPageBreak.UnshiftedRulerPos = GetRangeHeight1(0, BreakIdx);
+					HPageBreak.UnshiftedRulerPos = GetClampedRangeHeight(0, BreakIdx);
 					HPageBreak.ShiftedRulerPos = HPageBreak.UnshiftedRulerPos;
 
-					// GetRangeHeight1 clamps its indices, so the +3 and -3 offsets stay inside the
+					// GetClampedRangeHeight clamps its indices, so the +3 and -3 offsets stay inside the
 					// table even for short pages.
-					int frontborder = GetRangeHeight1(0, BreakFrontIdx + 3);
-					int midborder = GetRangeHeight1(0, BreakIdx);
-					int backborder = GetRangeHeight1(0, BreakBackIdx - 3);
-					int CurRangeHeight = GetRangeHeight1(BreakFrontIdx, BreakIdx + 1);
+					int frontborder = GetClampedRangeHeight(0, BreakFrontIdx + 3);
+					int midborder = GetClampedRangeHeight(0, BreakIdx);
+					int backborder = GetClampedRangeHeight(0, BreakBackIdx - 3);
+					int CurRangeHeight = GetClampedRangeHeight(BreakFrontIdx, BreakIdx + 1);
 					int pos = Math.Max(0, EffectiveHeight - CurRangeHeight);
 					HPageBreak.ShiftRangeStart = frontborder;
 					HPageBreak.ShiftRangeEnd = Math.Min(midborder + pos, backborder);
@@ -688,7 +688,7 @@ namespace SelfMadeControls
 		/// Unlike GetRangeHeight, the start is clamped so it never passes the end. For example, (5,
 		/// 2) sums row 2 alone. The result is 0 only for an empty grid.
 		/// </summary>
-		private int GetRangeHeight1(int StartRowIdx, int EndRowIdx)
+		private int GetClampedRangeHeight(int StartRowIdx, int EndRowIdx)
 		{
 			int Height = 0;
 			if(RowCount > 0)
@@ -1072,7 +1072,7 @@ namespace SelfMadeControls
 			// Get a new workbook. 
 			MyExcelApp.Visible = false;
 			MyExcelApp.ScreenUpdating = false;
-			Excel.Workbook MyExcelWorkBook = (Excel.Workbook)MyExcelApp.Workbooks.Add(misValue);
+			Excel.Workbook MyExcelWorkBook = MyExcelApp.Workbooks.Add(misValue);
 			// delete all worksheets except the first:
 			int WorkSheetCount = MyExcelWorkBook.Worksheets.Count;
 			// Deleting from the highest index down keeps the remaining indices valid.
@@ -1089,7 +1089,7 @@ namespace SelfMadeControls
 				// get Name
 				MyExcelSheet.Name = SheetName;
 
-				this.SetExcelContentAndFormatting2(MyExcelSheet);
+				this.SetExcelContentAndFormatting(MyExcelSheet);
 				this.SetExcelPageStyle(MyExcelSheet);
 
 					if(Destination == xlout.Save)
@@ -1102,7 +1102,7 @@ namespace SelfMadeControls
 						FileName = FileName.Replace(".HDF", "");
 					
 						// Only file output is protected. Columns unlocked in
-						// SetExcelContentAndFormatting2 stay editable.
+						// SetExcelContentAndFormatting stay editable.
 						MyExcelSheet.Protect("SHEET_PROTECTION_PASSWORD", true, true, false, false,
 							false, false, false, false, false, false, false, false, false, false, false);
 					
@@ -1327,7 +1327,7 @@ namespace SelfMadeControls
 			}
 		}
 
-		private void SetExcelContentAndFormatting2(Excel.Worksheet InWorkSheet)
+		private void SetExcelContentAndFormatting(Excel.Worksheet InWorkSheet)
 		{
 			int CurCol = 1;
 			object misValue = System.Reflection.Missing.Value;
@@ -1376,10 +1376,10 @@ namespace SelfMadeControls
 			{
 				string column = ColIdxToColString(CurCol + ColIncrement);
 				c = (Excel.Range)InWorkSheet.Columns[column, misValue];
-				dgvSmartCell SmartCell = (dgvSmartCell)GetCell(0, CurCol);
+				dgvSmartCell SmartCell = GetCell(0, CurCol);
 				this.SetXLSColumnWidth(c, Columns[CurCol].Width);
-				c.VerticalAlignment = (object)GetExcelVAlignment(SmartCell.VertAlign);
-				c.HorizontalAlignment = (object)GetExcelHAlignment(SmartCell.HorzAlign);
+				c.VerticalAlignment = GetExcelVAlignment(SmartCell.VertAlign);
+				c.HorizontalAlignment = GetExcelHAlignment(SmartCell.HorzAlign);
 				if(SmartCell.Locked != true)
 				{
 					c.Locked = false;
@@ -1480,15 +1480,15 @@ namespace SelfMadeControls
 			// ------------------------------------------------------------------------------------------------
 			for(int IdxCol = 0; IdxCol < ColCount; IdxCol++)
 			{
-				dgvSmartCell SmartCell0 = (dgvSmartCell)GetCell(0, IdxCol);
+				dgvSmartCell SmartCell0 = GetCell(0, IdxCol);
 				string column = ColIdxToColString(IdxCol);
 				c = (Excel.Range)InWorkSheet.Columns[column, misValue];
 				for(int IdxRow = 0; IdxRow < RowCount; IdxRow++)
 				{
-					dgvSmartCell SmartCell = (dgvSmartCell)GetCell(IdxRow, IdxCol);
+					dgvSmartCell SmartCell = GetCell(IdxRow, IdxCol);
 					Boolean DoSetBkg = false;
 					Boolean DoSetTxt = false;
-					Boolean DoSetBAlign = false;
+					Boolean DoSetHAlign = false;
 					Boolean DoSetVAlign = false;
 					if(SmartCell.BkgColor != StdBColor)
 					{
@@ -1500,7 +1500,7 @@ namespace SelfMadeControls
 					}
 					if(SmartCell.HorzAlign != SmartCell0.HorzAlign)
 					{
-						DoSetBAlign = true;
+						DoSetHAlign = true;
 					}
 					if(SmartCell.VertAlign != SmartCell0.VertAlign)
 					{
@@ -1509,15 +1509,15 @@ namespace SelfMadeControls
 					// Only cells that differ from the sheet-wide colours, or from row 0's
 					// alignment already set on the whole column, are written. This keeps per-cell
 					// cross-process calls to those cells.
-					if(DoSetBkg == true || DoSetTxt == true || DoSetBAlign == true || DoSetVAlign == true)
+					if(DoSetBkg == true || DoSetTxt == true || DoSetHAlign == true || DoSetVAlign == true)
 					{
 						int RowPos = IdxRow + RowIncrement + 1;
 						int ColPos = IdxCol + ColIncrement + 1;
 						Excel.Range MyCell = (Excel.Range)InWorkSheet.Cells[RowPos, ColPos];
 						if(DoSetBkg == true) { MyCell.Interior.Color = System.Drawing.ColorTranslator.ToOle(SmartCell.BkgColor); }
 						if(DoSetTxt == true) { MyCell.Font.Color = System.Drawing.ColorTranslator.ToOle(SmartCell.TxtColor); }
-						if(DoSetBAlign == true) { MyCell.HorizontalAlignment = (object)GetExcelHAlignment(SmartCell.HorzAlign); }
-						if(DoSetVAlign == true) { MyCell.VerticalAlignment = (object)GetExcelVAlignment(SmartCell.VertAlign); }
+						if(DoSetHAlign == true) { MyCell.HorizontalAlignment = GetExcelHAlignment(SmartCell.HorzAlign); }
+						if(DoSetVAlign == true) { MyCell.VerticalAlignment = GetExcelVAlignment(SmartCell.VertAlign); }
 					}
 				}
 				((SmartTableControl)this.Parent).SendProgressNotification(ProgressValue, Steps++, false, false, "Formating Excel sheet");
@@ -1757,17 +1757,13 @@ namespace SelfMadeControls
 		/// </summary>
 		private string ColIdxToColString(int InIdx)
 		{
-			int FirstIdx;
-			FirstIdx = (int)Math.Floor((double)InIdx / 26.0);
+			int FirstIdx = InIdx / 26;
 			char FirstChar = ' ';
 			if(FirstIdx > 0)
 			{
 				FirstChar = System.Convert.ToChar(65 + FirstIdx - 1);
 			}
-			int SecondIdx;
-			double SecondIdx1;
-			SecondIdx1 = (double)InIdx % 26.0;
-			SecondIdx = (int)SecondIdx1;
+			int SecondIdx = InIdx % 26;
 			char SecondChar;
 			SecondChar = System.Convert.ToChar(65 + SecondIdx);
 			string RetVal = FirstChar.ToString() + SecondChar.ToString();

@@ -1108,7 +1108,6 @@ namespace SelfMadeControls
             // Painting the control also forces the rulers, the caption and the table to repaint.
             VPageBrkRuler.Refresh();
             HPageBrkRuler.Refresh();
-            HPageBrkRuler.Refresh();
             CaptionLabel.Refresh();
             MyTable.Refresh();
         }
@@ -1125,16 +1124,16 @@ namespace SelfMadeControls
             // Note: We always send the mouse rel. positions -> Attention
             if (DoEnableMoveHorzPageBreaks)
             {
-                // The name says X, but this is a vertical offset. The left ruler marks row breaks,
-                // so the column header height shifts the grid rows down. Together with the
-                // vertical scroll offset, it converts the break position into ruler coordinates.
-                int XOffset = 0;
+                // The left ruler marks row breaks, so the column header height shifts the grid
+                // rows down. Together with the vertical scroll offset, it converts the break
+                // position into ruler coordinates.
+                int YOffset = 0;
                 if (MyTable.ColumnHeadersVisible)
-                    XOffset = MyTable.ColumnHeadersHeight;
+                    YOffset = MyTable.ColumnHeadersHeight;
                 for (int i = 0; i < MyTable.HPageBreaks.Count; i++)
                 {
                     var PB = (PageBreak) MyTable.HPageBreaks[i];
-                    int PBreakPos = PB.GetWinPosFromShiftPos(MyTable.VerticalScrollingOffset, XOffset);
+                    int PBreakPos = PB.GetWinPosFromShiftPos(MyTable.VerticalScrollingOffset, YOffset);
 
                     // The hit zone is 30 px tall and centred on the break, across the full ruler
                     // width. Example: a break drawn at y=200 reacts for y 185..215.
@@ -1170,16 +1169,14 @@ namespace SelfMadeControls
                 var PB = (PageBreak) MyTable.HPageBreaks[GrabbedPBreak];
                 if (PB != null)
                 {
-                    {
-                        int Delta = MouseRelPt.Y - PntMouseDown.Y;
+                    int Delta = MouseRelPt.Y - PntMouseDown.Y;
 
-                        // Do the shift
-                        int ShiftedPos = PB.UnshiftedRulerPos + Delta;
-                        if (ShiftedPos >= PB.ShiftRangeStart && ShiftedPos <= PB.ShiftRangeEnd)
-                        {
-                            PB.ShiftedRulerPos = ShiftedPos;
-                            HPageBrkRuler.Refresh();
-                        }
+                    // Do the shift
+                    int ShiftedPos = PB.UnshiftedRulerPos + Delta;
+                    if (ShiftedPos >= PB.ShiftRangeStart && ShiftedPos <= PB.ShiftRangeEnd)
+                    {
+                        PB.ShiftedRulerPos = ShiftedPos;
+                        HPageBrkRuler.Refresh();
                     }
                 }
             }
@@ -1216,7 +1213,6 @@ namespace SelfMadeControls
                         MyTable.UpdateHPageBreaksNew();
                     }
                 }
-                HPageBrkRuler.Refresh();
                 HPageBrkRuler.Refresh();
 			  }
 			}
@@ -1281,19 +1277,17 @@ namespace SelfMadeControls
                 var PB = (PageBreak) MyTable.VPageBreaks[GrabbedPBreak];
                 if (PB != null)
                 {
-                    {
-                        // Same rule as the row ruler, along X: ShiftedPos = UnshiftedRulerPos +
-                        // (mouse X - mouse-down X). Positions outside the shift range leave the
-                        // break where it was.
-                        int Delta = MouseRelPt.X - PntMouseDown.X;
+                    // Same rule as the row ruler, along X: ShiftedPos = UnshiftedRulerPos +
+                    // (mouse X - mouse-down X). Positions outside the shift range leave the
+                    // break where it was.
+                    int Delta = MouseRelPt.X - PntMouseDown.X;
 
-                        // Do the shift
-                        int ShiftedPos = PB.UnshiftedRulerPos + Delta;
-                        if (ShiftedPos >= PB.ShiftRangeStart && ShiftedPos <= PB.ShiftRangeEnd)
-                        {
-                            PB.ShiftedRulerPos = ShiftedPos;
-                            VPageBrkRuler.Refresh();
-                        }
+                    // Do the shift
+                    int ShiftedPos = PB.UnshiftedRulerPos + Delta;
+                    if (ShiftedPos >= PB.ShiftRangeStart && ShiftedPos <= PB.ShiftRangeEnd)
+                    {
+                        PB.ShiftedRulerPos = ShiftedPos;
+                        VPageBrkRuler.Refresh();
                     }
                 }
             }
@@ -1346,8 +1340,8 @@ namespace SelfMadeControls
                 int PBrkCount = MyTable.HPageBreaks.Count;
                 for (int i = 0; i < PBrkCount; i++)
                 {
-               	  Rectangle BriefCaseRect = HPageBrkRuler.ClientRectangle;
-               	  int XCenter = (int)Math.Round (BriefCaseRect.Width / 2.0f );
+               	  Rectangle RulerRect = HPageBrkRuler.ClientRectangle;
+               	  int XCenter = (int)Math.Round (RulerRect.Width / 2.0f );
                   var PageBrk = (PageBreak) MyTable.HPageBreaks[i];
                   int PBreakPos = PageBrk.GetWinPosFromShiftPos(MyTable.VerticalScrollingOffset, Offset);
                 
@@ -1414,15 +1408,15 @@ namespace SelfMadeControls
             int PBrkCount = MyTable.VPageBreaks.Count;
             for (int i = 0; i < PBrkCount; i++)
             {
-          	  Rectangle BriefCaseRect = VPageBrkRuler.ClientRectangle;
-          	  int YCenter = (int)Math.Round (BriefCaseRect.Height / 2.0f );
+          	  Rectangle RulerRect = VPageBrkRuler.ClientRectangle;
+          	  int YCenter = (int)Math.Round (RulerRect.Height / 2.0f );
               var PageBrk = (PageBreak) MyTable.VPageBreaks[i];
               int PBreakPos = PageBrk.GetWinPosFromShiftPos(MyTable.HorizontalScrollingOffset, Offset);
             
               if (EnableMoveVertPageBreaks)
               {
-                  Rectangle won = VPageBrkRuler.ClientRectangle;
-                  var PBreakRect = Rectangle.FromLTRB(PBreakPos - 2, won.Top + 1, 
+                  Rectangle clientRect = VPageBrkRuler.ClientRectangle;
+                  var PBreakRect = Rectangle.FromLTRB(PBreakPos - 2, clientRect.Top + 1, 
                                                       PBreakPos + 2,VPageBrkRuler.ClientRectangle.Bottom - 1);
                   
                   // Same dimming rule as the row ruler: opacity 100 at or beyond the range limit,

@@ -233,8 +233,7 @@ namespace SelfMadeControls
         /// </summary>
         public void SetAlignment(DataGridViewContentAlignment InAlign)
         {
-            DataGridViewContentAlignment In = InAlign;
-            switch (In)
+            switch (InAlign)
             {
                 case (DataGridViewContentAlignment.TopCenter):
                     this.VertAlign = StringAlignment.Near;
