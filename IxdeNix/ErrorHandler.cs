@@ -64,55 +64,55 @@ namespace IxdeNix
         /// <returns></returns>
         public uint getErrorID()
         {
-            uint errorIDRetuned = 0;
+            uint errorIDReturned = 0;
             if (this.errorID != 0)
             {
                 // Later checks overwrite earlier ones, so the highest set flag among 1 to 128
                 // wins. For errorID 5 (1 | 4) the result is 4. Flags 256 and above are never
                 // returned, so a state holding only such flags gives 0 even though isNoError is
                 // false.
-                if ((this.errorID & 1u) > 0)
+                if ((this.errorID & ErrorTyp.Open_T3Dat) > 0)
                 {
-                    errorIDRetuned = 1u;
+                    errorIDReturned = ErrorTyp.Open_T3Dat;
                 }
 
-                if ((this.errorID & 2u) > 0)
+                if ((this.errorID & ErrorTyp.Read_T3Dat) > 0)
                 {
-                    errorIDRetuned = 2u;
+                    errorIDReturned = ErrorTyp.Read_T3Dat;
                 }
 
-                if ((this.errorID & 4u) > 0)
+                if ((this.errorID & ErrorTyp.Permission_Denied) > 0)
                 {
-                    errorIDRetuned = 4u;
+                    errorIDReturned = ErrorTyp.Permission_Denied;
                 }
 
-                if ((this.errorID & 8u) > 0)
+                if ((this.errorID & ErrorTyp.Write_T3Dat) > 0)
                 {
-                    errorIDRetuned = 8u;
+                    errorIDReturned = ErrorTyp.Write_T3Dat;
                 }
 
-                if ((this.errorID & 16u) > 0)
+                if ((this.errorID & ErrorTyp.Close_T3Dat) > 0)
                 {
-                    errorIDRetuned = 16u;
+                    errorIDReturned = ErrorTyp.Close_T3Dat;
                 }
 
-                if ((this.errorID & 32u) > 0)
+                if ((this.errorID & ErrorTyp.Create_PDF) > 0)
                 {
-                    errorIDRetuned = 32u;
+                    errorIDReturned = ErrorTyp.Create_PDF;
                 }
 
-                if ((this.errorID & 64u) > 0)
+                if ((this.errorID & ErrorTyp.Print_PDF) > 0)
                 {
-                    errorIDRetuned = 64u;
+                    errorIDReturned = ErrorTyp.Print_PDF;
                 }
 
-                if ((this.errorID & 128u) > 0)
+                if ((this.errorID & ErrorTyp.T3_Already_Exists) > 0)
                 {
-                    errorIDRetuned = 128u;
+                    errorIDReturned = ErrorTyp.T3_Already_Exists;
                 }
             }
 
-            return errorIDRetuned;
+            return errorIDReturned;
         }
         /// <summary>
         /// is current error state ok
@@ -141,42 +141,42 @@ namespace IxdeNix
             // 128 are mapped, and any other state returns the empty string.
             if (this.errorID != 0)
             {
-                if ((this.errorID & 1u) > 0)
+                if ((this.errorID & ErrorTyp.Open_T3Dat) > 0)
                 {
                     returnParams.txtResourceID = "IDS_MSG_ERR_OPEN_FILE";
                     returnParams.myMsgContainer = MsgContainer.simpleDlg;
                 } 
-                else if ((this.errorID & 2u) > 0)
+                else if ((this.errorID & ErrorTyp.Read_T3Dat) > 0)
                 {
                     returnParams.txtResourceID = "IDS_MSG_ERR_LOAD_FILE";
                     returnParams.myMsgContainer = MsgContainer.simpleDlg;
                 }
-                else if ((this.errorID & 4u) > 0)
+                else if ((this.errorID & ErrorTyp.Permission_Denied) > 0)
                 {
                     returnParams.txtResourceID = "IDS_MSG_ERR_PERMISSION_DENIED";
                     returnParams.myMsgContainer = MsgContainer.simpleDlg;
                 }
-                else if ((this.errorID & 8u) > 0)
+                else if ((this.errorID & ErrorTyp.Write_T3Dat) > 0)
                 {
                     returnParams.txtResourceID = "IDS_MSG_ERR_SAVE_FILE";
                     returnParams.myMsgContainer = MsgContainer.simpleDlg;
                 }
-                else if ((this.errorID & 16u) > 0)
+                else if ((this.errorID & ErrorTyp.Close_T3Dat) > 0)
                 {
                     returnParams.txtResourceID = "IDS_MSG_ERR_CLOSE_FILE";
                     returnParams.myMsgContainer = MsgContainer.simpleDlg;
                 }
-                else if ((this.errorID & 32u) > 0)
+                else if ((this.errorID & ErrorTyp.Create_PDF) > 0)
                 {
                     returnParams.txtResourceID = "IDS_MSG_ERR_CREATE_PDF";
                     returnParams.myMsgContainer = MsgContainer.simpleDlg;
                 }
-                else if ((this.errorID & 64u) > 0)
+                else if ((this.errorID & ErrorTyp.Print_PDF) > 0)
                 {
                     returnParams.txtResourceID = "IDS_MSG_ERR_PRINT_PDF";
                     returnParams.myMsgContainer = MsgContainer.simpleDlg;
                 }
-                else if ((this.errorID & 128u) > 0)
+                else if ((this.errorID & ErrorTyp.T3_Already_Exists) > 0)
                 {
                     returnParams.txtResourceID = "IDS_MSG_ERR_T3_ALREADY_EXISTS";
                     returnParams.myMsgContainer = MsgContainer.simpleDlg;
@@ -197,104 +197,104 @@ namespace IxdeNix
             // empty in that case too.
             string strReturn = "";
             
-            if ((this.errorID & 1u) > 0)
+            if ((this.errorID & ErrorTyp.Open_T3Dat) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_OPEN_T3_DAT"));
             }
-            if ((this.errorID & 2u) > 0)
+            if ((this.errorID & ErrorTyp.Read_T3Dat) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_READ_T3_DAT"));
             }
-            if ((this.errorID & 4u) > 0)
+            if ((this.errorID & ErrorTyp.Permission_Denied) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_PERM_DENIED"));
             }
-            if ((this.errorID & 8u) > 0)
+            if ((this.errorID & ErrorTyp.Write_T3Dat) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_WRITE_T3_DAT"));
             }
-            if ((this.errorID & 16u) > 0)
+            if ((this.errorID & ErrorTyp.Close_T3Dat) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_CLOSE_T3_DAT"));
             }
-            if ((this.errorID & 32u) > 0)
+            if ((this.errorID & ErrorTyp.Create_PDF) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_CREATE_PDF"));
             }
-            if ((this.errorID & 64u) > 0)
+            if ((this.errorID & ErrorTyp.Print_PDF) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_PRINT_PDF"));
             }
-            if ((this.errorID & 128u) > 0)
+            if ((this.errorID & ErrorTyp.T3_Already_Exists) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_T3_ALREADY_EXIST"));
             }
 
-            if ((this.errorID & 262144u) > 0)
+            if ((this.errorID & ErrorTyp.TX_Not_Connected) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_TX_NOT_CONNECTED"));
             }
-            if ((this.errorID & 524288u) > 0)
+            if ((this.errorID & ErrorTyp.TX_Get_Offset) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_TX_GET_OFFSET"));
             }
-            if ((this.errorID & 1048576u) > 0)
+            if ((this.errorID & ErrorTyp.TX_Drawing_Pic) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_TX_DRAWING_PIC"));
             }
 
             // Only the flags tested in this method appear in the text. A bit that is set but not
             // listed is silently left out.
-            if ((this.errorID & 256u) > 0)
+            if ((this.errorID & ErrorTyp.Port_Not_Defined) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_PORT_NOT_DEFINED"));
             }
-            if ((this.errorID & 512u) > 0)
+            if ((this.errorID & ErrorTyp.Port_Closed) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_PORT_CLOSED"));
             }
-            if ((this.errorID & 1024u) > 0)
+            if ((this.errorID & ErrorTyp.Port_Invalid_Operation) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_PORT_INVALID_OPERATION"));
             }
-            if ((this.errorID & 4096u) > 0)
+            if ((this.errorID & ErrorTyp.Motor_Not_Connected) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_MOTOR_NOT_CONNECTED"));
             }
-            if ((this.errorID & 8192u) > 0)
+            if ((this.errorID & ErrorTyp.Motor_Waiting_Failed) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_MOTOR_WAITING_FAILED"));
             }
-            if ((this.errorID & 16384u) > 0)
+            if ((this.errorID & ErrorTyp.Motor_Endswitch) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_MOTOR_ENDSWITCH"));
             }
-            if ((this.errorID & 32768u) > 0)
+            if ((this.errorID & ErrorTyp.Motor_GO_X0Z0) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_MOTOR_GO_X0Z0"));
             }
-            if ((this.errorID & 65536u) > 0)
+            if ((this.errorID & ErrorTyp.Motor_GO_To_Depth) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_MOTOR_GO_TO_DEPTH"));
             }
-            if ((this.errorID & 131072u) > 0)
+            if ((this.errorID & ErrorTyp.Motor_Abort) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_MOTOR_ABORT"));
             }
 
-            if ((this.errorID & 16777216u) > 0)
+            if ((this.errorID & ErrorTyp.Timeout) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_TIMEOUT"));
             }
-            if ((this.errorID & 33554432u) > 0)
+            if ((this.errorID & ErrorTyp.IOExcept) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_IOEXCEPTION"));
             }
-            if ((this.errorID & 67108864u) > 0)
+            if ((this.errorID & ErrorTyp.Measurement) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_MEASUREMENT"));
             }
-            if ((this.errorID & 134217728u) > 0)
+            if ((this.errorID & ErrorTyp.Checksum) > 0)
             {
                 this.append(ref strReturn, myResources.GetString("IDS_TRM_ERR_CHECKSUM"));
             }

@@ -513,7 +513,7 @@ namespace IxdeNix
             this.data = data;
             this.maxVal = maxVal;
 
-            this.analysize();
+            this.analyze();
         }
 
         
@@ -521,7 +521,7 @@ namespace IxdeNix
         /// Removes the zero offset, then applies gain, so data needs at least 24 columns. akkData
         /// has 4 columns, one per channel, each summed over the 6 windows.
         /// </summary>
-        private void analysize()
+        private void analyze()
         {
             this.calculateZeroData();
             this.ampliferData = new int[this.zeroData.GetLength(0), this.zeroData.GetLength(1)];
@@ -630,9 +630,9 @@ namespace IxdeNix
             return this.u2Point;
         }
 
-        public void setCounterTooFast(byte inCountTooFastt)
+        public void setCounterTooFast(byte inCountTooFast)
         {
-            this.counterTooFast = inCountTooFastt;
+            this.counterTooFast = inCountTooFast;
         }
 
         public byte getCounterTooFast()

@@ -806,12 +806,12 @@ namespace IxdeNix
 
             byte crc = inBytes[255];
 
-            byte _crc_ = inBytes[0];
+            byte calculatedCrc = inBytes[0];
             // This XOR runs over bytes 0 to 253 and skips byte 254. The result is never compared
             // or stored, and setInternalSettings receives the crc stored in byte 255.
             for (int i = 1; i < 254; i++)
             {
-                _crc_ = Convert.ToByte(_crc_ ^ inBytes[i]);
+                calculatedCrc = Convert.ToByte(calculatedCrc ^ inBytes[i]);
             }
 
             retData.setInternalSettings(deviceNumber, lastService, reflectorSelectDALVITIX, gpsEnabledByDALVITIX, reflOffsets,
@@ -1053,12 +1053,11 @@ namespace IxdeNix
                 pageZeroChanged = true;
             }
 
-            byte[] _b;
+            byte[] bytes;
 
             /**
              * Memory dump external page
              */
-            _b = new byte[1];
 
             // The caller's array is replaced through ref, so anything written to the old
             // externPage object before this point is lost.
@@ -1135,33 +1134,33 @@ namespace IxdeNix
             externPage[18] = Convert.ToByte(this.getLastPCSync().Minute);
             externPage[19] = Convert.ToByte(this.getLastPCSync().Second);
 
-            uint[] getReflectorCounter = this.getReflectorCounter();
+            uint[] reflectorCounter = this.getReflectorCounter();
 
-            _b = PELMEVO.General.convertUInt32ToBytes(getReflectorCounter[0]);
+            bytes = PELMEVO.General.convertUInt32ToBytes(reflectorCounter[0]);
 
             // The top byte is dropped. For example, 0x01020304 is written as 02 03 04, so counts
             // above 16,777,215 wrap.
-            externPage[20] = _b[2];
-            externPage[21] = _b[1];
-            externPage[22] = _b[0];
+            externPage[20] = bytes[2];
+            externPage[21] = bytes[1];
+            externPage[22] = bytes[0];
 
             n = 0;
             for (i = 1; i < 16; i++)
             {
-                _b = PELMEVO.General.convertUInt32ToBytes(getReflectorCounter[i]);
+                bytes = PELMEVO.General.convertUInt32ToBytes(reflectorCounter[i]);
 
                 // 279 − 256 = 23, so the counters land at external offsets 23 to 67, mirroring the
                 // reader's absolute positions.
-                externPage[279 + (n++) - 256] = _b[2];
-                externPage[279 + (n++) - 256] = _b[1];
-                externPage[279 + (n++) - 256] = _b[0];
+                externPage[279 + (n++) - 256] = bytes[2];
+                externPage[279 + (n++) - 256] = bytes[1];
+                externPage[279 + (n++) - 256] = bytes[0];
             }
 
             // The data set count is written here, not getPosLastDataSet.
             ushort dataSetCount = PELMEVO.General.convertToUInt16(getDataSets().Count);
-            _b = PELMEVO.General.convertUInt16ToBytes(dataSetCount);
-            externPage[83] = _b[1];
-            externPage[84] = _b[0];
+            bytes = PELMEVO.General.convertUInt16ToBytes(dataSetCount);
+            externPage[83] = bytes[1];
+            externPage[84] = bytes[0];
 
             externPage[85] = this.getSelectedRefl();
 

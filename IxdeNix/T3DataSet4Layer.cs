@@ -156,7 +156,7 @@ namespace IxdeNix
 		{
 			double myDepth=0;
 			double myUnitFakt=1;
-			int myRundeTest=1;
+			int nuDigits=1;
 
 			// depth is in 0.1 mm. For example, 1234 gives 123 mm, 12.34 cm, or 4.85 in. The inch
 			// value snaps to a multiple of 0.05: 4.858 + 0.025 = 4.883, and minus the 0.033
@@ -165,13 +165,13 @@ namespace IxdeNix
 			{
 				myUnitFakt=0.1;
 				myDepth = depth*myUnitFakt;
-				myRundeTest=0;
+				nuDigits=0;
 			}
 			else if (myUnitSystem.indicator == UnitSys.InternationalCM)
 			{
 				myUnitFakt=0.01;
 				myDepth = depth*myUnitFakt;
-				myRundeTest=1;
+				nuDigits=1;
 			}
 			else if (myUnitSystem.indicator == UnitSys.ImperialFeet)
 			{
@@ -179,7 +179,7 @@ namespace IxdeNix
 				myDepth = depth*myUnitFakt;
 				myDepth = myDepth + 0.025;
 				myDepth = myDepth - (myDepth%0.05);
-				myRundeTest=2;
+				nuDigits=2;
 			}
 			else if (myUnitSystem.indicator == UnitSys.ImperialMile)
 			{
@@ -187,36 +187,36 @@ namespace IxdeNix
 				myDepth = depth*myUnitFakt;
 				myDepth = myDepth + 0.025;
 				myDepth = myDepth - (myDepth%0.05);
-				myRundeTest=2;
+				nuDigits=2;
 			}
 			// Floating-point error in the % step can leave values like 4.8499999. Rounding to the
 			// chosen decimals cleans them up.
-			return Math.Round(myDepth,myRundeTest,MidpointRounding.AwayFromZero);
+			return Math.Round(myDepth,nuDigits,MidpointRounding.AwayFromZero);
 		}
 
 		public String getDepthAsString()
 		{
-			int myRundeTest=1;
+			int nuDigits=1;
 
 			// The decimals must match getDepth's rounding so the string shows no extra or cut
 			// digits.
 			if (myUnitSystem.indicator == 0)
 			{
-				myRundeTest=0;
+				nuDigits=0;
 			}
 			else if (myUnitSystem.indicator == UnitSys.InternationalCM)
 			{
-				myRundeTest=1;
+				nuDigits=1;
 			}
 			else if (myUnitSystem.indicator == UnitSys.ImperialFeet)
 			{
-				myRundeTest=2;
+				nuDigits=2;
 			}
 			else if (myUnitSystem.indicator == UnitSys.ImperialMile)
 			{
-				myRundeTest=2;
+				nuDigits=2;
 			}
-			return  getDepth().ToString("f"+myRundeTest)+" "+getUnitString();
+			return  getDepth().ToString("f"+nuDigits)+" "+getUnitString();
 		}
 
 		/// <summary>
@@ -353,17 +353,17 @@ namespace IxdeNix
 					break;
 			}
 
-			String TT = strDate+getDate()+"\r\n";
-			TT+=strClock+getClockTime()+"\r\n";
-			TT+=strBuilding+getLocation()+"\r\n";
+			String toolTip = strDate+getDate()+"\r\n";
+			toolTip+=strClock+getClockTime()+"\r\n";
+			toolTip+=strBuilding+getLocation()+"\r\n";
 			// getDepthAsString already returns a string, so the {0:f1} format has no effect. Only
 			// the replacement of ',' by '.' changes the text.
-			TT+=strDepth+String.Format("{0:f1}",this.getDepthAsString()).Replace(',','.')+"\r\n";
-			TT+=strReflector+this.getReflector()+"\r\n";
-			TT+=strLayer+this.getLayer()+"\r\n";
-			TT+=strPosition+this.getAxis()+"\r\n";
+			toolTip+=strDepth+String.Format("{0:f1}",this.getDepthAsString()).Replace(',','.')+"\r\n";
+			toolTip+=strReflector+this.getReflector()+"\r\n";
+			toolTip+=strLayer+this.getLayer()+"\r\n";
+			toolTip+=strPosition+this.getAxis()+"\r\n";
 
-			return TT;
+			return toolTip;
 		}
 
 		public T3DataSet4Layer cloneDS()

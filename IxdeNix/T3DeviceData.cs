@@ -20,7 +20,7 @@ namespace IxdeNix
         private string firmware;
         private byte akkuMaxTemp;
         private byte maxChargingVoltage;
-        private byte chargingeCurrent;
+        private byte chargingCurrent;
         private byte flashVersion;
         private byte filterHertz;
         private ushort[] capacitorValues;
@@ -69,7 +69,7 @@ namespace IxdeNix
             this.firmware = "";
             this.akkuMaxTemp = 0;
             this.maxChargingVoltage = 0;
-            this.chargingeCurrent = 0;
+            this.chargingCurrent = 0;
             this.flashVersion = 0;
             // Starts at 50 until the device reports its own filter setting.
             this.filterHertz = 50;
@@ -122,7 +122,7 @@ namespace IxdeNix
             this.firmware = firmware;
             this.akkuMaxTemp = akkuMaxTemp;
             this.maxChargingVoltage = maxChargingVoltage;
-            this.chargingeCurrent = chargingCurrent;
+            this.chargingCurrent = chargingCurrent;
             this.flashVersion = flashVersion;
             this.filterHertz = filterHertz;
             this.capacitorValues = capacitorValues;
@@ -318,12 +318,12 @@ namespace IxdeNix
         /// </summary>
         public void setChargingVoltage(byte chargingCurrent)
         {
-            this.chargingeCurrent = chargingCurrent;
+            this.chargingCurrent = chargingCurrent;
         }
 
         public byte getChargingCurrent()
         {
-            return this.chargingeCurrent;
+            return this.chargingCurrent;
         }
 
         public void setFlashVersion(byte flashVersion)

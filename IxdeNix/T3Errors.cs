@@ -47,7 +47,7 @@ namespace IxdeNix
         /// <summary>
         /// TX unit moved in wrong direction.
         /// </summary>
-        public const byte WrongDirection = 64; // tfalsche Richtung gefahren
+        public const byte WrongDirection = 64; // falsche Richtung gefahren
         /// <summary>
         /// The high bit, 128, is the last free bit of the byte, so no further flag fits in this
         /// byte type.

@@ -687,17 +687,17 @@ namespace IxdeNix
             int nuDigits = 0;
             this.myUnitSystem.getUnitParams(UnitDim.Inch, ref unitMeasure, ref cFactorIm, ref decOutF, ref nuDigits);
 
-            string resultDummy = "Einheit: " + unitMeasure + "\r\n";
-            resultDummy = resultDummy + "Position: "
+            string result = "Einheit: " + unitMeasure + "\r\n";
+            result = result + "Position: "
                 + this.posMain + "km, "
                 + this.posSub + "m" + "\r\n";
-            resultDummy = resultDummy + "Ort: " + this.highway + "\r\n";
-            resultDummy = resultDummy + "Reflektor-ID: " + this.reflID + "\r\n";
-            resultDummy = resultDummy + "Schicht: " + this.layer + "\r\n";
-            resultDummy = resultDummy + "Lage zur Achse: " + this.axis
+            result = result + "Ort: " + this.highway + "\r\n";
+            result = result + "Reflektor-ID: " + this.reflID + "\r\n";
+            result = result + "Schicht: " + this.layer + "\r\n";
+            result = result + "Lage zur Achse: " + this.axis
                 + "\r\n";
 
-            return resultDummy;
+            return result;
         }
     }
     
@@ -942,9 +942,9 @@ namespace IxdeNix
         }
 
         // SET ERROR CODE
-        public void setErrorCode(byte rrrorCode)
+        public void setErrorCode(byte errorCode)
         {
-            this.errorCode = rrrorCode;
+            this.errorCode = errorCode;
         }
 
         // GET ERROR CODE
@@ -1047,21 +1047,21 @@ namespace IxdeNix
         // OUTPUT OF ALL CURRENT PARAMETERS
         public override string ToString()
         {
-            string resultDummy = "DataSet ID: " + this.id + "\r\n";
-            resultDummy = resultDummy + "Datum: " + this.getDate() + "\r\n";
-            resultDummy = resultDummy + "Uhrzeit: " + this.getClockTime() + "\r\n";
-            resultDummy = resultDummy + "Einheit: " + this.getUnit() + "\r\n";
-            resultDummy = resultDummy + "Abschnitt: " + this.getPosMain() + " km , " + this.getPosSub() + " m" + "\r\n";
-            resultDummy = resultDummy + "Autobahn: " + this.getHighway() + "\r\n";
+            string result = "DataSet ID: " + this.id + "\r\n";
+            result = result + "Datum: " + this.getDate() + "\r\n";
+            result = result + "Uhrzeit: " + this.getClockTime() + "\r\n";
+            result = result + "Einheit: " + this.getUnit() + "\r\n";
+            result = result + "Abschnitt: " + this.getPosMain() + " km , " + this.getPosSub() + " m" + "\r\n";
+            result = result + "Autobahn: " + this.getHighway() + "\r\n";
             // Shows the stored raw depth before the offset is removed.
-            resultDummy = resultDummy + "Tiefe (in 0.1 mm): " + this.depth + "\r\n";
-            resultDummy = resultDummy + "Reflektor-ID: " + this.getReflID() + "\r\n";
-            resultDummy = resultDummy + "Schicht: " + this.getLayer() + "\r\n";
-            resultDummy = resultDummy + "Lage zur Achse: " + this.getAxis() + "\r\n";
-            resultDummy = resultDummy + "Mehrfachmessung: " + this.multMeas + "\r\n";
-            resultDummy = resultDummy + "Fehlercode: " + this.errorCode + "\r\n";
+            result = result + "Tiefe (in 0.1 mm): " + this.depth + "\r\n";
+            result = result + "Reflektor-ID: " + this.getReflID() + "\r\n";
+            result = result + "Schicht: " + this.getLayer() + "\r\n";
+            result = result + "Lage zur Achse: " + this.getAxis() + "\r\n";
+            result = result + "Mehrfachmessung: " + this.multMeas + "\r\n";
+            result = result + "Fehlercode: " + this.errorCode + "\r\n";
 
-            return resultDummy;
+            return result;
         }
 
 

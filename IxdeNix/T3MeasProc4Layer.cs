@@ -613,11 +613,9 @@ namespace IxdeNix
 		{
 			// This reads TypeDef directly instead of the instance field, so it also works on an
 			// object built without init(). With no match, reflID is left unchanged.
-			string[] tempR = TypeDef.reflectorT3;
-
-			for (int i=0; i<tempR.GetLength(0); i++)
+			for (int i=0; i<TypeDef.reflectorT3.GetLength(0); i++)
 			{
-				if (tempR[i]==refl)
+				if (TypeDef.reflectorT3[i]==refl)
 				{
 					reflID = Convert.ToByte(i);
 					return;
