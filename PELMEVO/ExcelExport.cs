@@ -45,7 +45,7 @@ namespace PELMEVO
             if (!System.IO.File.Exists(path))
             {
                 //Datei im Excelformat anlegen
-                createRetVal = (createEmptyExcelFile() == 0) ? true : false;
+                createRetVal = createEmptyExcelFile() == ExcelError.None;
             }
             //Wenn Datei existiert und Anlage erfolgreich
             if (createRetVal)
@@ -80,13 +80,13 @@ namespace PELMEVO
                     sheet = (Worksheet)work.Worksheets[idx];
 
                 }
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setCurrentWorksheet(int idx)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -101,14 +101,14 @@ namespace PELMEVO
             {
                 // The value is 1-based, like the index that setCurrentWorksheet takes.
                 idx = sheet.Index;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: getCurrentWorkSheet()");
                 Console.WriteLine(ex.Message);
                 idx = -1;
-                return 1;
+                return ExcelError.Error;
             }
         }
     
@@ -158,10 +158,10 @@ namespace PELMEVO
                 work.Close(false);
                 app.Quit();
                 app.Dispose();
-                return 1;
+                return ExcelError.Error;
             }
             // A nonzero return makes the constructor skip opening the file.
-            return 0;
+            return ExcelError.None;
         }
 
         /// <summary>
@@ -181,13 +181,13 @@ namespace PELMEVO
                 Excel.Range range = this.getRange(cell1, cell2);
                 //Zellen dalvitix Feldinhalt füllen
                 range.Value = vals;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillRange(string cell1, string cell2, object[,] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -206,13 +206,13 @@ namespace PELMEVO
                 Excel.Range range = this.getRange(cell1, cell2);
                 //Zellen dalvitix Feldinhalt füllen
                 range.Value = vals;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillRange(string cell1, string cell2, string[,] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -232,13 +232,13 @@ namespace PELMEVO
                 Excel.Range range = this.getRange(cell1, cell2);
                 //Zellen dalvitix Feldinhalt füllen
                 range.Value = vals;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillRange(string cell1, string cell2, double[,] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -258,13 +258,13 @@ namespace PELMEVO
                 Excel.Range range = this.getRange(cell1, cell2);
                 //Zellen dalvitix Feldinhalt füllen
                 range.Value = vals;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillRange(string cell1, string cell2, int[,] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -288,13 +288,13 @@ namespace PELMEVO
                 Excel.Range range = getRange(startCell, cell2);
                 range.Value = vals;
 
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillRow(string startCell, object[] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
         }
@@ -317,13 +317,13 @@ namespace PELMEVO
                 Excel.Range range = getRange(startCell, cell2);
                 range.Value = vals;
 
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillRow(string startCell, string[] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
         }
@@ -345,13 +345,13 @@ namespace PELMEVO
                 Excel.Range range = getRange(startCell, cell2);
                 range.Value = vals;
 
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillRow(string startCell, double[] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
         }
@@ -373,13 +373,13 @@ namespace PELMEVO
                 Excel.Range range = getRange(startCell, cell2);
                 range.Value = vals;
 
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillRow(string startCell, int[] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -406,13 +406,13 @@ namespace PELMEVO
                 Excel.Range range = getRange(startCell, cell2);
                 range.Value = resultArray;
 
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillColumn(string startCell, object[] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
         }
@@ -438,13 +438,13 @@ namespace PELMEVO
                 Excel.Range range = getRange(startCell, cell2);
                 range.Value = resultArray;
 
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillColumn(string startCell, string[] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
 
             }
 
@@ -470,13 +470,13 @@ namespace PELMEVO
                 Excel.Range range = getRange(startCell, cell2);
                 range.Value = resultArray;
 
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillColumn(string startCell, double[] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -499,13 +499,13 @@ namespace PELMEVO
 
                 Excel.Range range = getRange(startCell, cell2);
                 range.Value = resultArray;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillColumn(string startCell, int[] vals)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -524,13 +524,13 @@ namespace PELMEVO
                 // The address is resolved to row and column first, so a multi-cell address only
                 // writes its top-left cell.
                 sheet.Cells[row, col].Value = value;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setValue(string cell, object value)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -547,13 +547,13 @@ namespace PELMEVO
                 int row = sheet.Range(cell).Row;
                 int col = sheet.Range(cell).Column;
                 sheet.Cells[row, col].Value = value;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setValue(string cell, string value)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -570,13 +570,13 @@ namespace PELMEVO
                 int row = sheet.Range(cell).Row;
                 int col = sheet.Range(cell).Column;
                 sheet.Cells[row, col].Value = value;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setValue(string cell, double value)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -593,13 +593,13 @@ namespace PELMEVO
                 int row = sheet.Range(cell).Row;
                 int col = sheet.Range(cell).Column;
                 sheet.Cells[row, col].Value = value;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setValue(string cell, int value)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -658,14 +658,14 @@ namespace PELMEVO
                     }
                 }
 
-                return 0;
+                return ExcelError.None;
 
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillExcelSheet(string startCell, int offsetRow, int offsetCol, string[,] vals, int startRow, int endRow, int startCol, int endCol)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -724,14 +724,14 @@ namespace PELMEVO
                     }
                 }
 
-                return 0;
+                return ExcelError.None;
 
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillExcelSheet(string startCell, int offsetRow, int offsetCol, double[,] vals, int startRow, int endRow, int startCol, int endCol)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -790,14 +790,14 @@ namespace PELMEVO
                     }
                 }
 
-                return 0;
+                return ExcelError.None;
 
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillExcelSheet(string startCell, int offsetRow, int offsetCol, List<double[]> vals, int startRow, int endRow, int startCol, int endCol)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -857,14 +857,14 @@ namespace PELMEVO
                     }
                 }
 
-                return 0;
+                return ExcelError.None;
 
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillExcelSheet(string startCell, int offsetRow, int offsetCol, List<string[]> vals, int startRow, int endRow, int startCol, int endCol)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -917,13 +917,13 @@ namespace PELMEVO
                 { 
                     range.Font.Strikethrough = strikeout;
                 }                
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fillExcelSheet(string startCell, int offsetRow, int offsetCol, List<string[]> vals, int startRow, int endRow, int startCol, int endCol)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
         }
@@ -947,13 +947,13 @@ namespace PELMEVO
                 {
                     range.Font.Color = toDouble(textColor);
                 }
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setTextColor(string cell1, string cell2, Color textColor)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -975,13 +975,13 @@ namespace PELMEVO
                 { 
                     range.Interior.Color = toDouble(backgroundColor);
                 }
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setBackgroundColor(string cell1, string cell2, Color backgroundColor)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1000,13 +1000,13 @@ namespace PELMEVO
                 Excel.Range range = this.getRange(cell1, cell2);
                 //alle Ränder
                 range.Borders.Color = toDouble(borderColor);
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setBorderColor(string cell1, string cell2, Color borderColor)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1044,13 +1044,13 @@ namespace PELMEVO
                     range.Borders[NetOffice.ExcelApi.Enums.XlBordersIndex.xlEdgeBottom].Color = toDouble(borderColor);
                 }
 
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setBorderColor(string cell1, string cell2, Color borderColor, bool top, bool left, bool right, bool bottom)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1073,13 +1073,13 @@ namespace PELMEVO
                 { 
                     range.NumberFormat = numberFormat;
                 }                
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setNumberFormat(string cell1, string cell2, string numberFormat)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
         /// <summary>
@@ -1096,13 +1096,13 @@ namespace PELMEVO
                 Excel.Range range = this.getRange(cell1, cell2);
                 //Einfügung
                 sheet.Paste(range);
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: paste(string cell1, string cell2)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
 
@@ -1139,13 +1139,13 @@ namespace PELMEVO
                     xlVAlign = NetOffice.ExcelApi.Enums.XlVAlign.xlVAlignBottom;
                 }
                 range.VerticalAlignment = xlVAlign;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setVAlign(string cell1, string cell2, VAlign vAlign)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1176,13 +1176,13 @@ namespace PELMEVO
                 }
                 // Columns applies the alignment to the whole column or columns of the given cell.
                 sheet.Range(cell).Columns.VerticalAlignment = xlVAlign;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setColVAlign(string cell, VAlign vAlign)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1221,13 +1221,13 @@ namespace PELMEVO
 
                 range.HorizontalAlignment = xlHAlign;
 
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setHAlign(string cell1, string cell2, HAlign hAlign)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1263,13 +1263,13 @@ namespace PELMEVO
 
                 sheet.Range(cell).Columns.HorizontalAlignment = xlHAlign;
 
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setColHAlign(string cell, HAlign hAlign)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1286,13 +1286,13 @@ namespace PELMEVO
                 //Pixel in points umwandeln
                 float pixel = this.pixelToPoints(pixelWidth);
                 sheet.Range(cell).Columns.ColumnWidth = pixel;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setColWidth(string cell, int pixelWidth)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
         
@@ -1307,13 +1307,13 @@ namespace PELMEVO
             try
             {
                 sheet.Range(cell).Columns.ColumnWidth = width;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setColWidth(string cell, float width)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1329,13 +1329,13 @@ namespace PELMEVO
             {
                 //Rowheight einstellen
                 sheet.Range(cell).Rows.RowHeight = height;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setRowHeight(string cell, float height)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
         }
@@ -1354,13 +1354,13 @@ namespace PELMEVO
                 Excel.Range range = this.getRange(cell1, cell2);
                 //Merge
                 range.Merge();
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: merge(string cell1, string cell2)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1378,13 +1378,13 @@ namespace PELMEVO
                 Excel.Range range = this.getRange(cell1, cell2);
                 //Merge
                 range.UnMerge();
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: unMerge(string cell1, string cell2)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1402,13 +1402,13 @@ namespace PELMEVO
                 Excel.Range range = this.getRange(cell1, cell2);
                 //Locked
                 range.Locked = locked;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setLockState(string cell1, string cell2, bool locked)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1423,13 +1423,13 @@ namespace PELMEVO
             {
                 //Locked
                 sheet.Range(cell).Columns.Locked = locked;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setColLockState(string cell, bool locked)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1448,14 +1448,14 @@ namespace PELMEVO
                 Excel.Range range = this.getRange(cell1, cell2);
                 //Wraptext einstellen
                 range.WrapText = wrap;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
 
                 Console.WriteLine("ExcelExport.cs: setWrapText(string cell1, string cell2, bool wrap)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
 
@@ -1479,13 +1479,13 @@ namespace PELMEVO
                 {
                     sheet.PageSetup.Orientation = NetOffice.ExcelApi.Enums.XlPageOrientation.xlPortrait;
                 }
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setOrientation(Orientation orientation)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
 
@@ -1508,13 +1508,13 @@ namespace PELMEVO
                 sheet.PageSetup.LeftMargin = left;
                 sheet.PageSetup.RightMargin = right;
                 sheet.PageSetup.BottomMargin = bottom;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: setMargin(float top, float left, float right, float bottom)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
 
@@ -1535,7 +1535,7 @@ namespace PELMEVO
                 Excel.Range range = this.sheet.Range(cell);
                 //Pagebreak einstellen
                 range.PageBreak = (int)pageBreak;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
@@ -1543,7 +1543,7 @@ namespace PELMEVO
 
                 Console.WriteLine("ExcelExport.cs: setPageBreak(string cell, XlsPageBreak pageBreak)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1567,7 +1567,7 @@ namespace PELMEVO
         {
             try
             {
-                Object Password = System.Type.Missing;
+                Object Nothing = System.Type.Missing;
 
                 //Daten abgreifen: Zeilen+1 für überschriften
                 int chartCol = Math.Min(dataLeft + pointCount, colCount);
@@ -1579,7 +1579,7 @@ namespace PELMEVO
                 Excel.Range chartRange = sheet.Range(this.getCell(chartTop+1, chartLeft+1), this.getCell(chartBottom, chartRight));
 
                 //Ein Diagramm einfügen
-                Excel.ChartObjects xlCharts = (Excel.ChartObjects)sheet.ChartObjects(Password);
+                Excel.ChartObjects xlCharts = (Excel.ChartObjects)sheet.ChartObjects(Nothing);
                 // ChartObjects.Add takes points, so the range's Left/Top/Width/Height are used
                 // directly.
                 Excel.ChartObject myChart = xlCharts.Add((double)chartRange.Left, (double)chartRange.Top, (double)chartRange.Width, (double)chartRange.Height);
@@ -1605,7 +1605,7 @@ namespace PELMEVO
                 scale.ReversePlotOrder = true;
 
                 //Linien formatieren
-                Excel.SeriesCollection seriesCollection = (Excel.SeriesCollection)chartPage.SeriesCollection(Password);
+                Excel.SeriesCollection seriesCollection = (Excel.SeriesCollection)chartPage.SeriesCollection(Nothing);
 
                 // Series in Excel are 1-based. Entries in seriesPropsList beyond the number of
                 // series in the chart are ignored.
@@ -1636,7 +1636,7 @@ namespace PELMEVO
                         }
                     }
                 }
-                return 0;
+                return ExcelError.None;
 
             }
             catch (Exception ex)
@@ -1646,7 +1646,7 @@ namespace PELMEVO
                 Console.WriteLine(ex.Message);
 
             }
-            return 1;
+            return ExcelError.Error;
 
         }
 
@@ -1663,14 +1663,14 @@ namespace PELMEVO
                 // This reads Width in points, which is not the ColumnWidth unit used by
                 // setColWidth.
                 width = (float)(double)sheet.Range(cell).Columns.Width;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
 
                 Console.WriteLine("ExcelExport.cs: getColWidth(string cell, ref float width)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
         }
@@ -1686,13 +1686,13 @@ namespace PELMEVO
             try
             {
                 height = (float)(double)sheet.Range(cell).Rows.Height;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: getRowHeight(string cell, ref float height)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1790,7 +1790,7 @@ namespace PELMEVO
             string col = "";
             // This is the first letter for columns past Z; the integer division already floors.
             // Only two-letter names are formed, as tens maps to one character.
-            int tens = (int)Math.Floor((double)((idx - 1) / 26));
+            int tens = (idx - 1) / 26;
             char zeros = ' ';
             if (tens > 0)
             {
@@ -1816,12 +1816,12 @@ namespace PELMEVO
         {
             // Blue goes in the high byte and red in the low byte, which is Excel's BGR layout.
             // Example: pure red (255,0,0) gives 255; pure blue gives 16711680.
-            uint color1 = color.B;
-            color1 <<= 8;
-            color1 += color.G;
-            color1 <<= 8;
-            color1 += color.R;
-            return color1;
+            uint bgr = color.B;
+            bgr <<= 8;
+            bgr += color.G;
+            bgr <<= 8;
+            bgr += color.R;
+            return bgr;
         }
 
         /// <summary>
@@ -1859,14 +1859,14 @@ namespace PELMEVO
             try
             {
                 hwnd = app.Hwnd;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
 
                 Console.WriteLine("ExcelExport.cs: getHwnd(ref int hwnd)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1889,13 +1889,13 @@ namespace PELMEVO
                 range.Formula = a1Formula;
                 range.FormulaHidden = false;
                 range.Value = a1Formula;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: convertFormula(string cell, string valFormula)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
 
             }
 
@@ -1912,14 +1912,14 @@ namespace PELMEVO
             {
                 //Papersize festlegen
                 sheet.PageSetup.PaperSize = (NetOffice.ExcelApi.Enums.XlPaperSize)paperSize;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
 
                 Console.WriteLine("ExcelExport.cs: setPaperSize(XlsPaperSize paperSize)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
         }
@@ -1937,13 +1937,13 @@ namespace PELMEVO
                 sheet.PageSetup.Zoom = false;
                 sheet.PageSetup.FitToPagesWide = 1;
                 sheet.PageSetup.FitToPagesTall = false;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: fitToPageWidth()");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
 
         }
@@ -1957,14 +1957,14 @@ namespace PELMEVO
             try
             {
                 fullName = work.FullName;
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
 
                 Console.WriteLine("ExcelExport.cs: getHwnd(ref int hwnd)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -1981,13 +1981,13 @@ namespace PELMEVO
                 // This saves in .xlsx format. xlNoChange keeps the current access mode.
                 work.SaveAs(filename, NetOffice.ExcelApi.Enums.XlFileFormat.xlOpenXMLWorkbook, Nothing, Nothing, Nothing, Nothing,
                 NetOffice.ExcelApi.Enums.XlSaveAsAccessMode.xlNoChange, Nothing, Nothing, Nothing, Nothing, Nothing);
-                return 0;
+                return ExcelError.None;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("ExcelExport.cs: saveAs(string fileName)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -2007,11 +2007,11 @@ namespace PELMEVO
                     Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing,
                     Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing))
                 {
-                    return 0;
+                    return ExcelError.None;
                 }
                 else
                 {
-                    return 1;
+                    return ExcelError.Error;
                 }
 
             }
@@ -2019,7 +2019,7 @@ namespace PELMEVO
             {
                 Console.WriteLine("ExcelExport.cs: showSaveAsDialog(string filename)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 
@@ -2036,11 +2036,11 @@ namespace PELMEVO
                               Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing,
                               Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing, Nothing))
                 {
-                    return 0;
+                    return ExcelError.None;
                 }
                 else
                 {
-                    return 1;
+                    return ExcelError.Error;
                 }
 
             }
@@ -2048,7 +2048,7 @@ namespace PELMEVO
             {
                 Console.WriteLine("ExcelExport.cs: showSaveAsDialog(string filename)");
                 Console.WriteLine(ex.Message);
-                return 1;
+                return ExcelError.Error;
             }
         }
 

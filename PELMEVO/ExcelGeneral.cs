@@ -43,7 +43,7 @@ namespace PELMEVO
         {
             // Starts as the error code so every early exit or caught exception reports failure
             // without further assignments.
-            uint ret = 1;
+            uint ret = ExcelError.Error;
 
             //Initialisation and declaration of some values for opening Excel file (see below)
             object misValue = System.Type.Missing;

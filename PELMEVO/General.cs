@@ -290,13 +290,13 @@ namespace PELMEVO
         /// <returns>the converted Int16 value</returns>
         public static short convertBytesToInt16(byte firstByte, byte secondByte)
         {
-            byte[] sign = new byte[2];
+            byte[] bytes = new byte[2];
             // BitConverter uses machine byte order, so the bytes are reversed here on the
             // assumption of a little-endian host. For example, (0x12, 0x34) gives 0x1234.
-            sign[0] = secondByte;
-            sign[1] = firstByte;
+            bytes[0] = secondByte;
+            bytes[1] = firstByte;
 
-            return BitConverter.ToInt16(sign, 0);
+            return BitConverter.ToInt16(bytes, 0);
         }
 
         /// <summary>
@@ -307,11 +307,11 @@ namespace PELMEVO
         /// <returns>the converted UInt16 value</returns>
         public static ushort convertBytesToUInt16(byte firstByte, byte secondByte)
         {
-            byte[] sign = new byte[2];
-            sign[0] = secondByte;
-            sign[1] = firstByte;
+            byte[] bytes = new byte[2];
+            bytes[0] = secondByte;
+            bytes[1] = firstByte;
 
-            return BitConverter.ToUInt16(sign, 0);
+            return BitConverter.ToUInt16(bytes, 0);
         }
 
         /// <summary>
@@ -322,15 +322,15 @@ namespace PELMEVO
         /// <returns>the converted int32 value</returns>
         public static int convertBytesToInt32(byte[] data, int startPos)
         {
-            byte[] sign = new byte[4];
+            byte[] bytes = new byte[4];
             // Reads data[startPos..startPos+3] big-endian. The caller must ensure startPos + 3 is
             // within the array.
-            sign[0] = data[startPos + 3];
-            sign[1] = data[startPos + 2];
-            sign[2] = data[startPos + 1];
-            sign[3] = data[startPos];
+            bytes[0] = data[startPos + 3];
+            bytes[1] = data[startPos + 2];
+            bytes[2] = data[startPos + 1];
+            bytes[3] = data[startPos];
 
-            return BitConverter.ToInt32(sign, 0);
+            return BitConverter.ToInt32(bytes, 0);
         }
 
         /// <summary>
@@ -343,13 +343,13 @@ namespace PELMEVO
         /// <returns>the converted uint32 value</returns>
         public static uint convertBytesToUInt32(byte firstByte, byte secondByte, byte thirdByte, byte fourthByte)
         {
-            byte[] sign = new byte[4];
-            sign[0] = fourthByte;
-            sign[1] = thirdByte;
-            sign[2] = secondByte;
-            sign[3] = firstByte;
+            byte[] bytes = new byte[4];
+            bytes[0] = fourthByte;
+            bytes[1] = thirdByte;
+            bytes[2] = secondByte;
+            bytes[3] = firstByte;
 
-            return BitConverter.ToUInt32(sign, 0);
+            return BitConverter.ToUInt32(bytes, 0);
         }
 
 
@@ -363,13 +363,13 @@ namespace PELMEVO
         {
             // The four bytes are the big-endian IEEE 754 single. For example, 3F 80 00 00 gives
             // 1.0f.
-            byte[] sign = new byte[4];
-            sign[0] = data[startPos + 3];
-            sign[1] = data[startPos + 2];
-            sign[2] = data[startPos + 1];
-            sign[3] = data[startPos];
+            byte[] bytes = new byte[4];
+            bytes[0] = data[startPos + 3];
+            bytes[1] = data[startPos + 2];
+            bytes[2] = data[startPos + 1];
+            bytes[3] = data[startPos];
 
-            return BitConverter.ToSingle(sign, 0);
+            return BitConverter.ToSingle(bytes, 0);
         }
 
 
