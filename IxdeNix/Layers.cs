@@ -590,13 +590,13 @@ namespace IxdeNix
             {
                 for (int k = 0; k < this.data.GetLength(1); k++)
                 {
-                    this.zero[k] += (int)this.data[i, k];
+                    this.zero[k] += this.data[i, k];
                 }
             }
 
             for (int j = 0; j < this.zero.GetLength(0); j++)
             {
-                this.zero[j] /= (int)zeroRange;
+                this.zero[j] /= zeroRange;
             }
 
             for (int i = 0; i < this.data.GetLength(0); i++)
@@ -604,7 +604,7 @@ namespace IxdeNix
                 for (int j = 0; j < this.data.GetLength(1); j++)
                 {
                     // Results can be negative, so zeroData is int rather than ushort.
-                    this.zeroData[i, j] = (int)this.data[i, j] - this.zero[j];
+                    this.zeroData[i, j] = this.data[i, j] - this.zero[j];
                 }
             }
 
@@ -801,7 +801,6 @@ namespace IxdeNix
 
             }
             catch (System.OverflowException) { }
-            return;
         }
     }
 }

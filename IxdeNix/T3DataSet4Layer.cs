@@ -315,7 +315,7 @@ namespace IxdeNix
 
 			switch (lang)
 			{
-				case 0:	//EN
+				case (int)Language.English:
 					strDate = "Date: ";
 					strClock = "Clocktime: ";
 					strBuilding = "Building: ";
@@ -324,7 +324,7 @@ namespace IxdeNix
 					strLayer = "Layer: ";
 					strPosition = "Position: ";
 					break;
-				case 1:	//DE
+				case (int)Language.German:
 					strDate = "Datum: ";
 					strClock = "Uhrzeit: ";
 					strBuilding = "Bauwerk: ";
@@ -333,7 +333,7 @@ namespace IxdeNix
 					strLayer = "Schicht: ";
 					strPosition = "Lage zur Achse: ";
 					break;
-				case 2: //LT
+				case (int)Language.Lithuanian:
 					strDate = "Data: ";
 					strClock = "dienos laikas: ";
 					strBuilding = "Statinys: ";
@@ -342,7 +342,7 @@ namespace IxdeNix
 					strLayer = "Sluoksnis: ";
 					strPosition = "Pozicija: ";
 					break;
-				case 3:	//NL
+				case (int)Language.Dutch:
 					strDate = "Datum: ";
 					strClock = "Tijdstip: ";
 					strBuilding = "Werf: ";

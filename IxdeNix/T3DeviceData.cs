@@ -403,9 +403,9 @@ namespace IxdeNix
         /// </summary>
         public string getLanguageName()
         {
-            if (lang == 1)
+            if (lang == (int)Language.German)
                 return "German";
-            else if (lang == 0)
+            else if (lang == (int)Language.English)
                 return "English";
             else
                 return null;

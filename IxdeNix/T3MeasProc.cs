@@ -53,7 +53,7 @@ namespace IxdeNix
 			this.posMain = posMain;
 			this.posSub = posSub;
 			this.highway = highway;
-            this.reflID = (byte)(reflID);
+            this.reflID = reflID;
             this.layer = layer;
 			this.axis = axis;
 			this.gps = gps;
@@ -98,7 +98,7 @@ namespace IxdeNix
 			this.posMain = posMain;
 			this.posSub = posSub;
 			this.highway = highway;
-			this.reflID = (byte)(reflID);
+			this.reflID = reflID;
             this.layer = layer;
 			this.axis = axis;
 			this.gps = gps;
@@ -158,84 +158,84 @@ namespace IxdeNix
             // Lithuanian and Dutch all map to the same codes 0..3. Hashtable.Add throws on a
             // duplicate key, so a short form can appear only once across all languages. This is
             // why English "Center" uses "C" and Dutch reuses "M".
-            axisToByte.Add("-", (int)0);
-            axisToByte.Add("L", (int)1);
-            axisToByte.Add("Links", (int)1);
-            axisToByte.Add("M", (int)2);
-            axisToByte.Add("Mitte", (int)2);
-            axisToByte.Add("R", (int)3);
-            axisToByte.Add("Rechts", (int)3);
-            axisToByte.Add("Left", (int)1);
-            axisToByte.Add("C", (int)2);
-            axisToByte.Add("Center", (int)2);
-            axisToByte.Add("Right", (int)3);
-            axisToByte.Add("K", (int)1);
-            axisToByte.Add("Kairė", (int)1);
-            axisToByte.Add("Centras", (int)2);
-            axisToByte.Add("D", (int)3);
-            axisToByte.Add("Dešinė", (int)3);
-            axisToByte.Add("Midden", (int)2);
+            axisToByte.Add("-", 0);
+            axisToByte.Add("L", 1);
+            axisToByte.Add("Links", 1);
+            axisToByte.Add("M", 2);
+            axisToByte.Add("Mitte", 2);
+            axisToByte.Add("R", 3);
+            axisToByte.Add("Rechts", 3);
+            axisToByte.Add("Left", 1);
+            axisToByte.Add("C", 2);
+            axisToByte.Add("Center", 2);
+            axisToByte.Add("Right", 3);
+            axisToByte.Add("K", 1);
+            axisToByte.Add("Kairė", 1);
+            axisToByte.Add("Centras", 2);
+            axisToByte.Add("D", 3);
+            axisToByte.Add("Dešinė", 3);
+            axisToByte.Add("Midden", 2);
 
             // Layer codes are 0..7 and are shared by all four languages. Codes 4 and up are
             // treated as base layers by isBaseLayer. Keys such as "M", "D" and "B" already exist,
             // so a new language entry must not add them again or Add throws.
-            layerToByte.Add("-", (int)0);		
-            layerToByte.Add("D", (int)1);
-            layerToByte.Add("Deck", (int)1);
-            layerToByte.Add("DB", (int)2);
-            layerToByte.Add("Deck-Binder", (int)2);
-            layerToByte.Add("B", (int)3);
-            layerToByte.Add("Binder", (int)3);
-            layerToByte.Add("BT", (int)4);
-            layerToByte.Add("Binder-Trag", (int)4);
-            layerToByte.Add("T", (int)5);
-            layerToByte.Add("Trag", (int)5);
-            layerToByte.Add("DT", (int)6);
-            layerToByte.Add("Deck-Trag", (int)6);
-            layerToByte.Add("DBT", (int)7);
-            layerToByte.Add("Deck-Binder-Trag", (int)7);
-            layerToByte.Add("S", (int)1);
-            layerToByte.Add("Surface", (int)1);
-            layerToByte.Add("SM", (int)2);
-            layerToByte.Add("Surface-Medium", (int)2);
-            layerToByte.Add("M", (int)3);
-            layerToByte.Add("Medium", (int)3);
-            layerToByte.Add("MB", (int)4);
-            layerToByte.Add("Medium-Base", (int)4);
-            layerToByte.Add("Ba", (int)5);
-            layerToByte.Add("Base", (int)5);
-            layerToByte.Add("SB", (int)6);
-            layerToByte.Add("Surface-Base", (int)6);
-            layerToByte.Add("SMB", (int)7);
-            layerToByte.Add("Surface-Medium-Base", (int)7);
-            layerToByte.Add("V", (int)1);
-            layerToByte.Add("Viršutinis", (int)1);
-            layerToByte.Add("VA", (int)2);
-            layerToByte.Add("Viršutinis-Apatinis", (int)2);
-            layerToByte.Add("A", (int)3);
-            layerToByte.Add("Apatinis", (int)3);
-            layerToByte.Add("AP", (int)4);
-            layerToByte.Add("Apatinis-Pagrindas", (int)4);
-            layerToByte.Add("P", (int)5);
-            layerToByte.Add("Pagrindas", (int)5);
-            layerToByte.Add("VP", (int)6);
-            layerToByte.Add("Viršutinis-Pagrindas", (int)6);
-            layerToByte.Add("VAP", (int)7);
-            layerToByte.Add("Viršutinis-Apatinis-Pagrindas", (int)7);
-            layerToByte.Add("Top", (int)1);
+            layerToByte.Add("-", 0);		
+            layerToByte.Add("D", 1);
+            layerToByte.Add("Deck", 1);
+            layerToByte.Add("DB", 2);
+            layerToByte.Add("Deck-Binder", 2);
+            layerToByte.Add("B", 3);
+            layerToByte.Add("Binder", 3);
+            layerToByte.Add("BT", 4);
+            layerToByte.Add("Binder-Trag", 4);
+            layerToByte.Add("T", 5);
+            layerToByte.Add("Trag", 5);
+            layerToByte.Add("DT", 6);
+            layerToByte.Add("Deck-Trag", 6);
+            layerToByte.Add("DBT", 7);
+            layerToByte.Add("Deck-Binder-Trag", 7);
+            layerToByte.Add("S", 1);
+            layerToByte.Add("Surface", 1);
+            layerToByte.Add("SM", 2);
+            layerToByte.Add("Surface-Medium", 2);
+            layerToByte.Add("M", 3);
+            layerToByte.Add("Medium", 3);
+            layerToByte.Add("MB", 4);
+            layerToByte.Add("Medium-Base", 4);
+            layerToByte.Add("Ba", 5);
+            layerToByte.Add("Base", 5);
+            layerToByte.Add("SB", 6);
+            layerToByte.Add("Surface-Base", 6);
+            layerToByte.Add("SMB", 7);
+            layerToByte.Add("Surface-Medium-Base", 7);
+            layerToByte.Add("V", 1);
+            layerToByte.Add("Viršutinis", 1);
+            layerToByte.Add("VA", 2);
+            layerToByte.Add("Viršutinis-Apatinis", 2);
+            layerToByte.Add("A", 3);
+            layerToByte.Add("Apatinis", 3);
+            layerToByte.Add("AP", 4);
+            layerToByte.Add("Apatinis-Pagrindas", 4);
+            layerToByte.Add("P", 5);
+            layerToByte.Add("Pagrindas", 5);
+            layerToByte.Add("VP", 6);
+            layerToByte.Add("Viršutinis-Pagrindas", 6);
+            layerToByte.Add("VAP", 7);
+            layerToByte.Add("Viršutinis-Apatinis-Pagrindas", 7);
+            layerToByte.Add("Top", 1);
             // The Dutch single-layer code 3 has no entry of its own here; "M" and "Medium" are
             // already taken by the English set and already map to 3.
-            layerToByte.Add("Toplaag", (int)1);
-            layerToByte.Add("TM", (int)2);
-            layerToByte.Add("Toplaag-Medium", (int)2);
-            layerToByte.Add("MO", (int)4);
-            layerToByte.Add("Medium-Onderlaag", (int)4);
-            layerToByte.Add("O", (int)5);
-            layerToByte.Add("Onderlaag", (int)5);
-            layerToByte.Add("TO", (int)6);
-            layerToByte.Add("Toplaag-Onderlaag", (int)6);
-            layerToByte.Add("TMO", (int)7);
-            layerToByte.Add("Toplaag-Medium-Onderlaag", (int)7);
+            layerToByte.Add("Toplaag", 1);
+            layerToByte.Add("TM", 2);
+            layerToByte.Add("Toplaag-Medium", 2);
+            layerToByte.Add("MO", 4);
+            layerToByte.Add("Medium-Onderlaag", 4);
+            layerToByte.Add("O", 5);
+            layerToByte.Add("Onderlaag", 5);
+            layerToByte.Add("TO", 6);
+            layerToByte.Add("Toplaag-Onderlaag", 6);
+            layerToByte.Add("TMO", 7);
+            layerToByte.Add("Toplaag-Medium-Onderlaag", 7);
 
 			reflector = TypeDef.reflectorT3;
         }
@@ -457,11 +457,9 @@ namespace IxdeNix
         {
           // Compares without replacing dashes, unlike the constructors. If nothing matches, reflID
           // is left unchanged.
-          string[] loc_reflector = TypeDef.reflectorT3;
-          
-          for(int i = 0; i < loc_reflector.GetLength(0); i ++)
+          for(int i = 0; i < TypeDef.reflectorT3.GetLength(0); i ++)
             {
-              if (loc_reflector[i] == Refl)
+              if (TypeDef.reflectorT3[i] == Refl)
                 {
                   this.reflID = System.Convert.ToByte(i);
                   return;
@@ -508,19 +506,19 @@ namespace IxdeNix
             // currLanguage is static, so changing it switches the language of every instance at
             // once. The layer index must be within the language array, and any other language
             // value returns an empty string.
-            if (currLanguage == 1) // German language
+            if (currLanguage == (int)Language.German)
             {
                 return this.layDE[this.layer];
             }
-            else if (currLanguage == 0) // English language
+            else if (currLanguage == (int)Language.English)
             {
                 return this.layEN[this.layer];
             }
-			else if (currLanguage == 2) // Lithuan language
+			else if (currLanguage == (int)Language.Lithuanian)
 			{
 				return this.layLT[this.layer];
 			}
-			else if (currLanguage == 3) // Netherlands language
+			else if (currLanguage == (int)Language.Dutch)
 			{
 				return this.layNL[this.layer];
 			}
@@ -530,19 +528,19 @@ namespace IxdeNix
         //GET LAYER - SHORT FORM
         public string getLayerShort()
         {
-            if (currLanguage == 1) // German language
+            if (currLanguage == (int)Language.German)
             {
                 return TypeDef.layerShortDE[this.layer];
             }
-            else if (currLanguage == 0) // English language
+            else if (currLanguage == (int)Language.English)
             {
                 return TypeDef.layerShortEN[this.layer];
             }
-			else if (currLanguage == 2) // Lithuan language
+			else if (currLanguage == (int)Language.Lithuanian)
 			{
 				return TypeDef.layerShortLT[this.layer];
 			}
-			else if (currLanguage == 3) // Netherlands language
+			else if (currLanguage == (int)Language.Dutch)
 			{
 				return TypeDef.layerShortNL[this.layer];
 			}
@@ -571,19 +569,19 @@ namespace IxdeNix
         // GET AXIS
         public string getAxis()
         {
-            if (currLanguage == 1) // German language
+            if (currLanguage == (int)Language.German)
             {
                 return TypeDef.axisDE[this.axis];
             }
-            else if (currLanguage == 0) // English language
+            else if (currLanguage == (int)Language.English)
             {
                 return TypeDef.axisEN[this.axis];
             }
-			else if (currLanguage == 2) // Lithuan language
+			else if (currLanguage == (int)Language.Lithuanian)
 			{
 				return TypeDef.axisLT[this.axis];
 			}
-			else if (currLanguage == 3) // Netherland language
+			else if (currLanguage == (int)Language.Dutch)
 			{
 				return TypeDef.axisNL[this.axis];
 			}
@@ -593,19 +591,19 @@ namespace IxdeNix
         // GET AXIS - SHORT FORM
         public string getAxisShort()
         {
-            if (currLanguage == 1) // German language
+            if (currLanguage == (int)Language.German)
             {
                 return TypeDef.axisShortDE[this.axis];
             }
-            else if (currLanguage == 0) // English language
+            else if (currLanguage == (int)Language.English)
             {
                 return TypeDef.axisShortEN[this.axis];
             }
-			else if (currLanguage == 2) // Lithuan langauge
+			else if (currLanguage == (int)Language.Lithuanian)
 			{
 				return TypeDef.axisShortLT[this.axis];
 			}
-			else if (currLanguage == 3) // Netherland language
+			else if (currLanguage == (int)Language.Dutch)
 			{
 				return TypeDef.axisShortNL[this.axis];
 			}
@@ -990,7 +988,7 @@ namespace IxdeNix
             string layL = "Layer: ";
             string axL = "Position: ";
 
-			if (lang == 0) // English Language
+			if (lang == (int)Language.English)
 			{
 				dateL = "Date: ";
 				timeL = "Clocktime: ";
@@ -1000,7 +998,7 @@ namespace IxdeNix
 				layL = "Layer: ";
 				axL = "Position: ";
 			}
-			else if (lang == 1) // German Language
+			else if (lang == (int)Language.German)
 			{
 				dateL = "Datum: ";
 				timeL = "Uhrzeit: ";
@@ -1010,7 +1008,7 @@ namespace IxdeNix
 				layL = "Schicht: ";
 				axL = "Lage zur Achse: ";
 			}
-			else if (lang == 2) //	Lithuanian language
+			else if (lang == (int)Language.Lithuanian)
 			{
 				dateL = "Data: ";
 				timeL = "dienos laikas: ";
@@ -1020,7 +1018,7 @@ namespace IxdeNix
 				layL = "Sluoksnis: ";
 				axL = "Pozicija: ";
 			}
-			else if (lang == 3) // Netherland language
+			else if (lang == (int)Language.Dutch)
 			{
 				dateL = "Datum: ";
 				timeL = "Tijdstip: ";

@@ -660,21 +660,21 @@ namespace IxdeNix
 		{
 			string thisLayer = "";
 
-			if (currLanguage == 1)
+			if (currLanguage == (int)Language.German)
 			{
 				// layer indexes the language array directly, so a value outside 0 to 12 or past
 				// the table length throws.
 				thisLayer = layDE[layer];
 			}
-			else if (currLanguage == 0)
+			else if (currLanguage == (int)Language.English)
 			{
 				thisLayer = layEN[layer];
 			}
-			else if (currLanguage == 2)
+			else if (currLanguage == (int)Language.Lithuanian)
 			{
 				thisLayer = layLT[layer];
 			}
-			else if (currLanguage == 3)
+			else if (currLanguage == (int)Language.Dutch)
 			{
 				thisLayer = layNL[layer];
 			}
@@ -690,19 +690,19 @@ namespace IxdeNix
 		{
 			string thisLayer = "";
 
-			if (currLanguage == 1)
+			if (currLanguage == (int)Language.German)
 			{
 				thisLayer = TypeDef.layerShortDE4Layer[layer];
 			}
-			else if (currLanguage == 0)
+			else if (currLanguage == (int)Language.English)
 			{
 				thisLayer = TypeDef.layerShortEN4Layer[layer];
 			}
-			else if (currLanguage == 2)
+			else if (currLanguage == (int)Language.Lithuanian)
 			{
 				thisLayer = TypeDef.layerShortLT4Layer[layer];
 			}
-			else if (currLanguage == 3)
+			else if (currLanguage == (int)Language.Dutch)
 			{
 				thisLayer = TypeDef.layerShortNL4Layer[layer];
 			}
@@ -734,19 +734,19 @@ namespace IxdeNix
 		{
 			string thisAxis = "";
 
-			if (currLanguage == 1)
+			if (currLanguage == (int)Language.German)
 			{
 				thisAxis = TypeDef.axisDE[axis];
 			}
-			else if (currLanguage == 0)
+			else if (currLanguage == (int)Language.English)
 			{
 				thisAxis = TypeDef.axisEN[axis];
 			}
-			else if (currLanguage == 2)
+			else if (currLanguage == (int)Language.Lithuanian)
 			{
 				thisAxis = TypeDef.axisLT[axis];
 			}
-			else if (currLanguage == 3)
+			else if (currLanguage == (int)Language.Dutch)
 			{
 				thisAxis = TypeDef.axisNL[axis];
 			}
@@ -762,19 +762,19 @@ namespace IxdeNix
 		{
 			string thisAxis = "";
 
-			if (currLanguage == 1)
+			if (currLanguage == (int)Language.German)
 			{
 				thisAxis = TypeDef.axisShortDE[axis];
 			}
-			else if (currLanguage == 0)
+			else if (currLanguage == (int)Language.English)
 			{
 				thisAxis = TypeDef.axisShortEN[axis];
 			}
-			else if (currLanguage == 2)
+			else if (currLanguage == (int)Language.Lithuanian)
 			{
 				thisAxis = TypeDef.axisShortLT[axis];
 			}
-			else if (currLanguage == 3)
+			else if (currLanguage == (int)Language.Dutch)
 			{
 				thisAxis = TypeDef.axisShortNL[axis];
 			}
